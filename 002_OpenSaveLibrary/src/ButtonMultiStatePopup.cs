@@ -424,7 +424,7 @@ namespace OpenSaveLibrary
             this.Parent.Invalidate();
             if (!expanded && sender == button)
             {
-                if (currentBehaviour == Behaviours.OPEN_WITH_MOUSEHOVER)
+                if (currentBehaviour == Behaviours.OPEN_WITH_MOUSEOVER)
                     showTimer.Start();
             }
             else

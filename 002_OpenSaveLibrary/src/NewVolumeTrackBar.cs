@@ -38,7 +38,7 @@ namespace OpenSaveLibrary
 	private System.ComponentModel.Container components = null;
 
 	private VisualType currentVisualType = VisualType.Volume;
-	private BorderStyleType borderAppearance = BorderStyleType.Flat;
+	private BorderStyleType borderAppearance = BorderStyleType.Simple;
 
 	private int minCurrentValueRectWidthToFitFont = 0; // dynamically calculated in OnFontChanged depending of Font property
 	private int TICKS_REL_WIDTH = 1;
@@ -551,7 +551,7 @@ namespace OpenSaveLibrary
 		  control_w  = ClientRectangle.Width, control_h  = ClientRectangle.Height;
 
 		// paint Border
-		if ( border && borderAppearance == BorderStyleType.Flat )
+		if ( border && borderAppearance == BorderStyleType.Simple )
 		{
 		  grfx.DrawRectangle(Pens.Black, control_x, control_y, control_w-1, control_h-1);
 		}

@@ -1,19 +1,9 @@
 namespace OpenSaveLibrary
 {
 	/// <summary>
-	/// There are two styles of VisualType: either a volume control, or simple controls.
-	/// </summary>
-	public enum VisualType { Simple, Volume };
-
-	/// <summary>
 	/// Possible border styles in ZallavikGradientbars.
 	/// </summary>
 	public enum BorderStyleType { Simple, Raised };
-
-	/// <summary>
-	/// How to group the tick (spikes) that are drawn along with the gradientbar.
-	/// </summary>
-	public enum TicksAlign { Right, Left };
 
 	/// <summary>
 	/// How to enable opening of the 01state-panel: applies only for the ON

@@ -3,6 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 namespace MaxMinControl{
+	/// <summary>
+	/// Summary description for MaxMinControl.
+	/// </summary>
 	public class MaxMinControl : System.Windows.Forms.UserControl
 	{
 		private decimal max = 10;
@@ -79,6 +82,11 @@ namespace MaxMinControl{
 		
 		
 		#region Component Designer generated code
+		/// <summary>
+		/// Checking resets the values to the full range (upper at Maximum, lower at Minimum) and
+		/// brings the editable boxes forward; unchecking hides them behind the read-only "No
+		/// Change" boxes and drops them from tab order.
+		/// </summary>
 		protected void checkboxChecked(object sender, System.EventArgs e)
 		{
 			// Checking the box always resets both spinners to the full range, upper at Maximum and
@@ -115,12 +123,20 @@ namespace MaxMinControl{
 		}
 		
 		
+		/// <summary>
+		/// Rescaling changes font metrics, so the layout is recomputed with the new scale.
+		/// </summary>
 		protected override void ScaleCore(float dx, float dy){
 			base.ScaleCore (dx,dy);
 			// Re-runs the layout after scaling; e is unused, so null is passed.
 			this.OnSizeChanged(null);
 		}
 		
+		/// <summary>
+		/// Scaled padding x separates the two value pairs and the checkbox; the space left after
+		/// the checkbox is split between the pairs. Example: Width 344, checkbox 82, x 5 gives
+		/// (344-82-10)/2 = 126 each.
+		/// </summary>
 		protected override void OnSizeChanged(EventArgs e){
 			// Padding is in units of a fifth of the font's auto-scale width. If that width is 5,
 			// Width 344 and a checkbox of 82 give tempW 5 and masterDestW 252. Each box is then
@@ -170,6 +186,10 @@ namespace MaxMinControl{
 			}
 		}
 		
+		/// <summary>
+		/// Each assignment adds the handler to all three controls without removing any earlier one,
+		/// so setting it twice makes it run twice per event.
+		/// </summary>
 		[System.ComponentModel.Description("An eventhandler that is called whenever the control changes")]
 		public EventHandler OnChange{
 			set{
@@ -335,6 +355,10 @@ namespace MaxMinControl{
 			}
 		}
 		
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
 		private void InitializeComponent()
 		{
 			this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
@@ -417,6 +441,10 @@ namespace MaxMinControl{
 		}
 		#endregion
 		
+		/// <summary>
+		/// Keeps the upper value at or above the lower one; raising it here fires ValueChanged again, so
+		/// onChange can run twice for one edit.
+		/// </summary>
 		private void OnMaxChanged(object sender, EventArgs e){
 			// Raising the upper value re-enters this handler through ValueChanged. The second pass
 			// finds both values equal and stops, so onChange runs on both passes.
@@ -427,6 +455,10 @@ namespace MaxMinControl{
 				onChange(sender, e);
 		}
 		
+		/// <summary>
+		/// Mirror of OnMaxChanged: pulls the lower value down to the upper one, and the reassignment
+		/// re-enters this handler once.
+		/// </summary>
 		private void OnMinChanged(object sender, EventArgs e){
 			// Mirror of OnMaxChanged: the lower value is pulled down to the upper one and
 			// re-enters once.
@@ -437,6 +469,10 @@ namespace MaxMinControl{
 				onChange(sender, e);
 		}
 		
+		/// <summary>
+		/// Repeats the ordering check when focus leaves, since typed text is only committed to Value on
+		/// leaving and may skip the ValueChanged path.
+		/// </summary>
 		private void OnNumericFocusLeave(object sender, EventArgs e){
 			// Re-applies the upper >= lower order when a spinner loses focus.
 			if (sender == numericUpDown1){

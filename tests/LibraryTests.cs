@@ -1,0 +1,178 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
+using OpenSaveLibrary;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VSControl.Tests
+{
+    public class LibraryTests
+    {
+        [Fact]
+        public void VolumeTrackBarRaisesValueChangedWithTheClampedValueOnce()
+        {
+            VolumeTrackBar bar = new VolumeTrackBar();
+            bar.MinValue = 0;
+            bar.MaxValue = 10;
+            ArrayList seen = new ArrayList();
+            bar.ValueChanged += (sender, value) => seen.Add(value);
+            bar.CurrentValue = 7;
+            bar.CurrentValue = 25;
+            bar.CurrentValue = 30;
+            Assert.Equal(new object[] { 7, 10 }, seen.ToArray());
+            Assert.Equal(10, bar.CurrentValue);
+        }
+
+        [Fact]
+        public void NumericTextFieldRevertsTextWithOtherCharacters()
+        {
+            NumericTextField field = new NumericTextField();
+            field.Text = "123";
+            field.Text = "12a";
+            Assert.Equal("123", field.Text);
+        }
+
+        [Fact]
+        public void MaxMinControlKeepsItsMinimumAtOrBelowItsMaximum()
+        {
+            MaxMinControl.MaxMinControl control = new MaxMinControl.MaxMinControl();
+            control.Maximum = 20;
+            control.CurrentMaximum = 8;
+            control.CurrentMinimum = 12;
+            Assert.Equal(8, control.CurrentMinimum);
+            control.Minimum = 30;
+            Assert.Equal(20, control.Minimum);
+        }
+
+        [Fact]
+        public void MySpinBoxControlShowsNoChangeTextUntilChecked()
+        {
+            MySpinBoxControl.MySpinBoxControl spin = new MySpinBoxControl.MySpinBoxControl();
+            spin.Maximum = 50;
+            spin.DefaultValue = 80;
+            spin.NoChangeText = "keep";
+            Control box = spin.Controls.Find("domainUpDown1", false)[0];
+            Assert.Equal("keep", box.Text);
+            Assert.Equal(box, spin.Controls[0]);
+            Assert.False(spin.Change);
+            spin.Change = true;
+            Assert.Equal(50, spin.CurrentValue);
+            Assert.Equal("numericUpDown1", spin.Controls[0].Name);
+        }
+
+        [Fact]
+        public void ButtonMultiStatePopupReportsAStateChangeAndShowsThatStateImage()
+        {
+            ButtonMultiStatePopup popup = new ButtonMultiStatePopup();
+            popup.NumStates = 3;
+            System.Drawing.Bitmap image = new System.Drawing.Bitmap(4, 4);
+            popup.Buttons[2].ButtonImage = image;
+            popup.ButtonTexts[2] = "high";
+            ArrayList seen = new ArrayList();
+            popup.StateChanged += (sender, state) => seen.Add(state);
+            popup.State = 2;
+            popup.State = 2;
+            Assert.Equal(new object[] { 2 }, seen.ToArray());
+            Assert.Equal("high", popup.getSelectedStateText);
+            Assert.Same(image, popup.ToolTipControlReference.ButtonImage);
+            Assert.Equal(MultiStateButton.states.CHECKED, popup.Buttons[2].CurrentState);
+        }
+
+        [Fact]
+        public void Button3StateLoadsItsImagesAndShowsTheImageOfItsState()
+        {
+            Button3State button = new Button3State();
+            Assert.NotNull(button.OnImage);
+            Assert.NotNull(button.OffImage);
+            button.State = Button3State.states.ON_STATE;
+            Assert.Same(button.OnImage, button.ToolTipControlReference.ButtonImage);
+            button.State = Button3State.states.OFF_STATE;
+            Assert.Same(button.OffImage, button.ToolTipControlReference.ButtonImage);
+        }
+
+        [Fact]
+        public void SingleRangeSelectorMovesItsBandIntoAFreeGap()
+        {
+            SingleRangeSelector selector = new SingleRangeSelector();
+            selector.Max = 10;
+            selector.setupInitialState();
+            selector.setInvalidAreas(new DecimalPair[] { new DecimalPair(6, 12), new DecimalPair(0, 2), new DecimalPair(2, 4) });
+            Assert.Equal(12, selector.Max);
+            Assert.Equal(4, selector.LowBound);
+            Assert.Equal(6, selector.HighBound);
+        }
+
+        [Fact]
+        public void LimitBandsSortByTheirPosition()
+        {
+            ArrayList bands = new ArrayList { new LimitBand(30), new LimitBand(5), new LimitBand(12) };
+            bands.Sort();
+            Assert.Equal(new[] { 5, 12, 30 }, new[] { ((LimitBand)bands[0]).X, ((LimitBand)bands[1]).X, ((LimitBand)bands[2]).X });
+            Assert.Throws<ArgumentException>(() => new LimitBand().CompareTo("x"));
+        }
+
+        [Fact]
+        public void MessageFilterDrivesTheBarAndKeepsTheLastStatus()
+        {
+            ProgramUpdateWizard.MyMessageFilter filter = new ProgramUpdateWizard.MyMessageFilter();
+            ProgressBar bar = new ProgressBar();
+            filter.setProgressBar(bar);
+            Message m = Message.Create(IntPtr.Zero, ProgramUpdateWizard.MyMessageFilter.WM_USER + 100, (IntPtr)7, IntPtr.Zero);
+            Assert.False(filter.PreFilterMessage(ref m));
+            Assert.Equal(70, bar.Value);
+            m.WParam = (IntPtr)11;
+            filter.PreFilterMessage(ref m);
+            Assert.Equal(70, bar.Value);
+            m = Message.Create(IntPtr.Zero, ProgramUpdateWizard.MyMessageFilter.WM_USER + 101, (IntPtr)3, IntPtr.Zero);
+            filter.PreFilterMessage(ref m);
+            Assert.Equal(3, filter.getStatus());
+        }
+
+        [Fact]
+        public void FormattedNumericUpDownPadsToTwoDigitsWhenTheRangeReachesTen()
+        {
+            SimMan.FormattedNumericUpDown minutes = new SimMan.FormattedNumericUpDown();
+            minutes.Value = 5;
+            Assert.Equal("05", minutes.Text);
+            minutes.Maximum = 9;
+            minutes.Value = 4;
+            Assert.Equal("4", minutes.Text);
+        }
+
+        [Fact]
+        public void ScenarioOpenDialogReadsTheCommentOfAZippedAndOfAPlainScenario()
+        {
+            string zipped = Path.GetTempFileName();
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(zipped)))
+            {
+                zip.PutNextEntry(new ZipEntry("Scenario.txt"));
+                zip.PutNextEntry(new ZipEntry("Comment.txt"));
+                byte[] comment = Encoding.ASCII.GetBytes("first\tsecond");
+                zip.Write(comment, 0, comment.Length);
+            }
+            string plain = Path.GetTempFileName();
+            File.WriteAllText(plain, "# comment: hello\nR,1\n#COMMENT:  world\n");
+            ScenarioOpenDialog dialog = new ScenarioOpenDialog(IntPtr.Zero);
+            Assert.Equal("first\r\nsecond", dialog.ExtractCommentProc(zipped));
+            Assert.Equal("hello\r\nworld\r\n", dialog.ExtractCommentProc(plain));
+            File.Delete(zipped);
+            File.Delete(plain);
+        }
+
+        [Fact]
+        public void CustomSaveDialogListsTheFilesOfItsFolder()
+        {
+            Directory.CreateDirectory("c:\\gs\\fonts");
+            File.WriteAllText(Path.Combine("c:\\gs\\fonts", "a.ttf"), "");
+            CustomSaveDialog dialog = new CustomSaveDialog();
+            ListView files = (ListView)dialog.Controls.Find("filesListView", true)[0];
+            Assert.Single(files.Items);
+            Directory.Delete("c:\\gs\\fonts", true);
+        }
+    }
+}
