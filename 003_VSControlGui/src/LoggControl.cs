@@ -124,7 +124,7 @@ namespace VSControl.Gui
             {
                 ft.fromFileName = Path.ChangeExtension(logKey, LOG_FILE_EXTENSION);
                 ft.toFileName = Path.Combine(ru.TempDirectory, ft.fromFileName);
-                ft.mode = FileTransferMode.tranViewLog;
+                ft.mode = FileTransferMode.VIEW;
                 lsc.requestFile(ft);
             }
         }

@@ -58,7 +58,7 @@ namespace VSControl.Gui
                 // The file is saved as prefix + name + extension in the destination. The default
                 // prefix is today's date as six digits (ddMMyy).
                 ft.toFileName = Path.Combine(tbDestination.Text, tbPrefix.Text + logKey + LOG_FILE_EXTENSION);
-                ft.mode = FileTransferMode.tranTransfer;
+                ft.mode = FileTransferMode.TRANSFER;
                 lsc.requestFile(ft);
             }
             if (rbDelAll.Checked)
@@ -66,7 +66,7 @@ namespace VSControl.Gui
                 LSCLogic.FileTransfer allFt;
                 allFt.fromFileName = "";
                 allFt.toFileName = "";
-                allFt.mode = FileTransferMode.tranDelete;
+                allFt.mode = FileTransferMode.DELETE;
                 // Delete All lists every log shown, selected or not. Each name plus extension is
                 // followed by '|'. These deletes are issued after all transfer requests.
                 foreach (string logKey in lbLogs.Items)
@@ -79,7 +79,7 @@ namespace VSControl.Gui
                 LSCLogic.FileTransfer selectedLogsFt;
                 selectedLogsFt.fromFileName = "";
                 selectedLogsFt.toFileName = "";
-                selectedLogsFt.mode = FileTransferMode.tranDelete;
+                selectedLogsFt.mode = FileTransferMode.DELETE;
                 // Only logs that were selected for transfer are listed for deletion.
                 foreach (string logKey in lbLogs.Items)
                     if (lbLogs.SelectedItems.Contains(logKey))

@@ -121,11 +121,11 @@ namespace Logic
             tmpPath = Path.Combine(tmpPath, "Tmp");
             
 
-            System.Text.StringBuilder pathString = new System.Text.StringBuilder();
+            System.Text.StringBuilder pathString = new System.Text.StringBuilder(260);
             
-            // 0x2e is the CSIDL for the shared Documents folder. The StringBuilder has no capacity
-            // set and the return code is ignored, so if the call fails, common becomes empty and
-            // the folders end up relative to the working directory.
+            // 0x2e is the CSIDL for the shared Documents folder. The StringBuilder holds MAX_PATH
+            // (260) characters and the return code is ignored, so if the call fails, common becomes
+            // empty and the folders end up relative to the working directory.
             SHGetFolderPath(IntPtr.Zero, CommonDocuments, IntPtr.Zero, (uint)0, pathString);
             String common = pathString.ToString();
 
@@ -299,10 +299,10 @@ namespace Logic
             foreach (string arg in args)
             {
                 // The capturing group makes Split return the "=" itself as the middle element, so
-                // "lang=de" gives {"lang","=","de"} and the value is split[2]. A limit of 3 keeps
+                // "lang=de" gives {"lang","=","de"} and the value is split[2]. A limit of 2 keeps
                 // any later "=" inside the value. Arguments without "=" give one element and are
                 // ignored.
-                string[] split = splitter.Split(arg, 3);
+                string[] split = splitter.Split(arg, 2);
                 if (split.Length == 3)
                 {
                     // StringDictionary lowercases keys, so lookups are case-insensitive. A

@@ -1,0 +1,248 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Logic;
+using VSControl.Gui;
+using Xunit;
+
+namespace VSControl.Tests
+{
+    /// <summary>
+    /// The program's jobs through MainForm and its panels, with a unit folder that the tests make
+    /// (the Control Unit stand-in) and a viewer on PATH that records what it is handed.
+    /// </summary>
+    public class ProgramTests
+    {
+        static readonly string root = Path.Combine(Path.GetTempPath(), "vscontrol-tests");
+        static readonly string unitFolder = Path.Combine(root, "unit");
+        static readonly string viewed = Path.Combine(root, "viewed.txt");
+
+        static ProgramTests()
+        {
+            if (Directory.Exists(root))
+                Directory.Delete(root, true);
+            Directory.CreateDirectory(Path.Combine(root, "bin"));
+            Environment.SetEnvironmentVariable("CU_DEVICE", unitFolder);
+            Environment.SetEnvironmentVariable("HOME", root);
+            string viewer = Path.Combine(root, "bin", "wordpad.exe");
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" >> " + viewed + "\n");
+            Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+            new CommandLineArgs(new string[0]);
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Detaches the unit, then attaches it holding the files given (name, content) and, last,
+        /// SYSINFO.DAT with the mode given, and waits until the program has read it all.
+        /// </summary>
+        static void AttachUnit(int mode, params string[] files)
+        {
+            if (Directory.Exists(unitFolder))
+                Directory.Delete(unitFolder, true);
+            WaitFor(() => !LSCLogic.Instance.UsbConnected);
+            Directory.CreateDirectory(unitFolder);
+            for (int i = 0; i < files.Length; i += 2)
+                File.WriteAllText(Path.Combine(unitFolder, files[i]), files[i + 1]);
+            File.WriteAllText(Path.Combine(unitFolder, "SYSINFO.DAT"), "2.4.1\r\n" + mode + "\r\n");
+            int logs = files.Where((f, i) => i % 2 == 0 && f.EndsWith(".VSL")).Count();
+            WaitFor(() => LSCLogic.Instance.Connected && LSCLogic.Instance.Logs.Count == logs);
+        }
+
+        static MainForm OpenMainForm()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            return form;
+        }
+
+        [Fact]
+        public void StatusLineTellsDetachedAttachedAndReadUnits()
+        {
+            AttachUnit(0);
+            MainForm form = OpenMainForm();
+            Label status = Find<Label>(form, "lblCUConnected");
+            WaitFor(() => status.Text == "Control Unit version 2.4.1 connected");
+            Directory.Delete(unitFolder, true);
+            WaitFor(() => status.Text == "Control Unit not connected");
+            Directory.CreateDirectory(unitFolder);
+            WaitFor(() => status.Text == "Control Unit connected, no version information");
+            form.Close();
+        }
+
+        [Fact]
+        public void LogsPanelListsTheLogsAndTheFreeSpace()
+        {
+            AttachUnit(0, "B.VSL", new string('x', 4096), "A.VSL", "0,<START>\n", "S.scn", "scenario");
+            MainForm form = OpenMainForm();
+            ListBox logs = Find<ListBox>(form, "lbLoggFiles");
+            WaitFor(() => logs.Items.Count == 2);
+            Assert.Equal(new object[] { "A", "B" }, logs.Items.Cast<object>().ToArray());
+            Assert.Equal("Log free space: 1019 kB", Find<Label>(form, "lblLogFreeSpace").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void ViewLogWritesTheRtfAndHandsItToTheViewer()
+        {
+            AttachUnit(0, "Run1.VSL", "0,<START>\n4,CMP,1\n");
+            File.Delete(viewed);
+            MainForm form = OpenMainForm();
+            ListBox logs = Find<ListBox>(form, "lbLoggFiles");
+            WaitFor(() => logs.Items.Count == 1 && Find<Button>(form, "btnLogReview").Enabled);
+            logs.SetSelected(0, true);
+            Find<Button>(form, "btnLogReview").PerformClick();
+            string rtf = Path.Combine(ResourceUtilities.Instance.TempDirectory, "Run1.rtf");
+            WaitFor(() => File.Exists(viewed));
+            Assert.Equal(rtf, File.ReadAllText(viewed).Trim());
+            string text = File.ReadAllText(rtf);
+            Assert.StartsWith("{\\rtf1", text);
+            Assert.Contains("Log: Run1", text);
+            Assert.Contains("00:00:04\\tab\\tab Compressions started\\par ", text);
+            form.Close();
+        }
+
+        [Theory]
+        [InlineData("rbKeep", "A.VSL B.VSL SYSINFO.DAT")]
+        [InlineData("rbDelTrans", "B.VSL SYSINFO.DAT")]
+        [InlineData("rbDelAll", "SYSINFO.DAT")]
+        public void TransferWritesTheLogAndItsRtfAndDeletesAsTheOptionSays(string option, string left)
+        {
+            AttachUnit(0, "A.VSL", "0,<START>\n", "B.VSL", "0,<START>\n");
+            string destination = Path.Combine(root, "transferred-" + option);
+            Directory.CreateDirectory(destination);
+            TransferWindow window = new TransferWindow();
+            window.Show();
+            Find<TextBox>(window, "tbDestination").Text = destination;
+            Find<TextBox>(window, "tbPrefix").Text = "p";
+            Find<ListBox>(window, "lbLogs").SetSelected(1, false);
+            Find<RadioButton>(window, option).Checked = true;
+            Find<Button>(window, "btnTransfer").PerformClick();
+            WaitFor(() => !LSCLogic.Instance.Updating);
+            Assert.Equal("0,<START>\n", File.ReadAllText(Path.Combine(destination, "pA.VSL")));
+            Assert.Contains("Log: A", File.ReadAllText(Path.Combine(destination, "pA.rtf")));
+            Assert.False(File.Exists(Path.Combine(destination, "pB.VSL")));
+            Assert.Equal(left, string.Join(" ", Directory.GetFiles(unitFolder).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal)));
+            Assert.True(window.IsDisposed);
+        }
+
+        [Fact]
+        public void RemoveDeletesTheSelectedScenarioOnTheUnit()
+        {
+            AttachUnit(0, "Alpha.scn", "a", "Beta.scn", "b");
+            MainForm form = OpenMainForm();
+            ListBox scenarios = Find<ListBox>(form, "lbScenarios");
+            WaitFor(() => scenarios.Items.Count == 2 && Find<Button>(form, "btnDelScenario").Enabled);
+            Assert.Equal("1. Alpha", scenarios.Items[0]);
+            scenarios.SetSelected(0, true);
+            Find<Button>(form, "btnDelScenario").PerformClick();
+            WaitFor(() => scenarios.Items.Count == 1);
+            Assert.Equal("1. Beta", scenarios.Items[0]);
+            Assert.False(File.Exists(Path.Combine(unitFolder, "Alpha.scn")));
+            form.Close();
+        }
+
+        [Fact]
+        public void QuitAndClosingAreRefusedWhileTheUnitIsUpdated()
+        {
+            AttachUnit(0);
+            // A log that is a named pipe holds the request until the test writes to it.
+            string busy = Path.Combine(unitFolder, "Busy.VSL");
+            Process.Start("mkfifo", busy).WaitForExit();
+            MainForm form = OpenMainForm();
+            Button quit = Find<Button>(form, "btnQuit");
+            WaitFor(() => quit.Enabled);
+            LSCLogic.FileTransfer ft;
+            ft.fromFileName = "Busy.VSL";
+            ft.toFileName = Path.Combine(root, "busy.VSL");
+            ft.mode = FileTransferMode.TRANSFER;
+            LSCLogic.Instance.requestFile(ft);
+            WaitFor(() => !quit.Enabled);
+            form.Close();
+            Application.DoEvents();
+            Assert.False(form.IsDisposed);
+            new FileStream(busy, FileMode.Open, FileAccess.Write).Close();
+            WaitFor(() => quit.Enabled);
+            quit.PerformClick();
+            WaitFor(() => form.IsDisposed);
+        }
+
+        static string Convert(params string[] lines)
+        {
+            string rtfBuffer = string.Empty;
+            new Rtf(ResourceUtilities.Instance.LogTranslationPath).vsl2Rtf(ref rtfBuffer, new StreamReader(new MemoryStream(System.Text.Encoding.ASCII.GetBytes(string.Join("\n", lines)))), "log");
+            string events = rtfBuffer.Substring(rtfBuffer.LastIndexOf("\\b0\\par ") + 8);
+            return events.Substring(0, events.Length - 1);
+        }
+
+        [Fact]
+        public void RhythmLinesTakeTheirTextFromGroupAndTheModesSinusLimits()
+        {
+            ResourceUtilities.Instance.setMode(8);
+            Assert.Equal("00:00:01\\tab\\tab Rhythm = Sinus bradycardia 100\\par "
+                + "00:00:02\\tab\\tab Rhythm = Sinus rhythm 110\\par "
+                + "00:00:03\\tab\\tab Rhythm = Rhythm group 0\\par "
+                + "00:00:04\\tab\\tab Rhythm = Rhythm group 2 80\\par "
+                + "00:00:05\\tab\\tab Rhythm = Rhythm code 2\\par ",
+                Convert("1,R,0,1,100", "2,R,0,1,110", "3,R,0,0,0", "4,R,0,2,80", "5,R,2"));
+            ResourceUtilities.Instance.setMode(0);
+            Assert.Equal("00:00:01\\tab\\tab Rhythm = Sinus tachycardia 110\\par ", Convert("1,R,0,1,110"));
+        }
+
+        [Fact]
+        public void LungSoundsOfBothSidesMergeAndOthersStayApart()
+        {
+            Assert.Equal("00:00:01\\tab\\tab Both lung sounds type 2\\par "
+                + "00:00:03\\tab\\tab Left lung sound type 1\\par "
+                + "00:00:04\\tab\\tab Right lung sound type 3\\par ",
+                Convert("1,LLS,2", "2,RLS,2", "3,LLS,1", "4,RLS,3", "5,LLS,2"));
+        }
+
+        [Fact]
+        public void StopEndsTheLogAndMalformedOrUnknownLinesAreDropped()
+        {
+            Assert.Equal("00:00:01\\tab\\tab Session started\\par 00:00:04\\tab\\tab Manual event x\\par ",
+                Convert("1,<START>", "x,MAN,late", "2", "3,NOSUCHKEY,1", "4,MAN,x", "5,<STOP>", "6,MAN,after"));
+        }
+
+        [Fact]
+        public void IniFileReadsValuesInAnyCaseAndGivesNullForAMissingKey()
+        {
+            string ini = Path.Combine(root, "test.ini");
+            File.WriteAllText(ini, "[one]\nkey = first \n; key=comment\n[Two]\nKey=second\n");
+            Ini.IniFile file = new Ini.IniFile(ini);
+            Assert.Equal("first", file.IniReadValue("ONE", "KEY", true));
+            Assert.Equal("second", file.IniReadValue("two", "key", true));
+            Assert.Null(file.IniReadValue("two", "missing", true));
+            Assert.Null(file.IniReadValue("three", "key", true));
+        }
+
+        [Fact]
+        public void CommandLineArgsKeepsTheValueAfterTheFirstEqualsSign()
+        {
+            new CommandLineArgs(new[] { "LANG=de", "x=a=b", "plain" });
+            Assert.Equal("de", CommandLineArgs.getValueOfArg("lang"));
+            Assert.Equal("a=b", CommandLineArgs.getValueOfArg("x"));
+            Assert.Null(CommandLineArgs.getValueOfArg("plain"));
+            new CommandLineArgs(new string[0]);
+        }
+    }
+}
