@@ -2,9 +2,12 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Zip;
 using Logic;
+using OpenSaveLibrary;
 using VSControl.Gui;
 using Xunit;
 
@@ -243,6 +246,141 @@ namespace VSControl.Tests
             Assert.Equal("a=b", CommandLineArgs.getValueOfArg("x"));
             Assert.Null(CommandLineArgs.getValueOfArg("plain"));
             new CommandLineArgs(new string[0]);
+        }
+
+        [DllImport("libc")]
+        static extern int open(string path, int flags);
+        [DllImport("libc")]
+        static extern int dup2(int oldfd, int newfd);
+        [DllImport("libc")]
+        static extern int close(int fd);
+
+        /// <summary>
+        /// Makes the given lines the standard input that the scenario dialogs read.
+        /// </summary>
+        static void Answer(params string[] lines)
+        {
+            string file = Path.Combine(root, "answers.txt");
+            File.WriteAllText(file, string.Join("\n", lines) + "\n");
+            int fd = open(file, 0);
+            dup2(fd, 0);
+            close(fd);
+        }
+
+        static string MakeZippedScenario(string name)
+        {
+            string path = Path.Combine(root, name);
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(path)))
+            {
+                zip.PutNextEntry(new ZipEntry("Comment.txt"));
+                byte[] comment = System.Text.Encoding.ASCII.GetBytes("Old\tformat\t");
+                zip.Write(comment, 0, comment.Length);
+                zip.PutNextEntry(new ZipEntry("Scenario.txt"));
+                byte[] scenario = System.Text.Encoding.ASCII.GetBytes("HR 60\n");
+                zip.Write(scenario, 0, scenario.Length);
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// Clicks Add with the given answers and returns once the request has reached the unit.
+        /// </summary>
+        static void AddScenario(MainForm form, params string[] answers)
+        {
+            Button add = Find<Button>(form, "btnAddScenario");
+            WaitFor(() => add.Enabled);
+            Answer(answers);
+            add.PerformClick();
+            WaitFor(() => !LSCLogic.Instance.Updating);
+        }
+
+        static string[] UnitScenarios()
+        {
+            return Directory.GetFiles(unitFolder, "*.scn").Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+        }
+
+        [Fact]
+        public void AddSendsAPlainScenarioUnderItsCleanedName()
+        {
+            AttachUnit(0);
+            string scenario = Path.Combine(root, "Night_shift-2.drill_extra.scn");
+            File.WriteAllText(scenario, "# comment: night\nHR 80\n");
+            MainForm form = OpenMainForm();
+            AddScenario(form, scenario);
+            Assert.Equal(new[] { "Night shift-2 drill .scn" }, UnitScenarios());
+            Assert.Equal("# comment: night\nHR 80\n", File.ReadAllText(Path.Combine(unitFolder, "Night shift-2 drill .scn")));
+            ListBox scenarios = Find<ListBox>(form, "lbScenarios");
+            WaitFor(() => scenarios.Items.Count == 1);
+            Assert.Equal(root, ResourceUtilities.Instance.ScenariosDirectory);
+            form.Close();
+        }
+
+        [Theory]
+        [InlineData(0, "# comment: Old\r\n# comment: format\r\nHR 60\n")]
+        [InlineData(8, null)]
+        public void AddConvertsAZippedScenarioUnlessTheUnitIsInSimNewBMode(int mode, string sent)
+        {
+            AttachUnit(mode);
+            string scenario = MakeZippedScenario("Old.scn");
+            MainForm form = OpenMainForm();
+            AddScenario(form, scenario);
+            string onUnit = Path.Combine(unitFolder, "Old.scn");
+            if (sent == null)
+                Assert.Equal(File.ReadAllBytes(scenario), File.ReadAllBytes(onUnit));
+            else
+                Assert.Equal(sent, File.ReadAllText(onUnit));
+            form.Close();
+        }
+
+        [Fact]
+        public void AddSendsNothingOnCancelOrWhenTheUnitHoldsTenScenarios()
+        {
+            string[] ten = Enumerable.Range(0, 10).SelectMany(i => new[] { "S" + i + ".scn", "x" }).ToArray();
+            AttachUnit(0, ten);
+            string scenario = Path.Combine(root, "Eleventh.scn");
+            File.WriteAllText(scenario, "HR 80\n");
+            MainForm form = OpenMainForm();
+            WaitFor(() => Find<ListBox>(form, "lbScenarios").Items.Count == 10);
+            AddScenario(form, "");
+            string shown = null;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
+            closer.Interval = 200;
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                    if (open != form)
+                    {
+                        shown = string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + open.Text;
+                        open.Close();
+                    }
+            };
+            closer.Start();
+            AddScenario(form, scenario);
+            closer.Stop();
+            Assert.NotNull(shown);
+            Assert.Equal(10, UnitScenarios().Length);
+            Assert.DoesNotContain("Eleventh.scn", UnitScenarios());
+            form.Close();
+        }
+
+        [Fact]
+        public void SaveDialogReturnsNameCommentAndSaveMenusAndAsksAgainWhileOKIsRefused()
+        {
+            ScenarioSaveDialog dialog = new ScenarioSaveDialog(IntPtr.Zero);
+            dialog.InitialDirectory = root;
+            dialog.DefaultExtension = "scn";
+            dialog.Filter = "Scenario Files (*.scn)|*.scn";
+            System.Collections.Generic.List<string> asked = new System.Collections.Generic.List<string>();
+            dialog.OKClicked += path => { asked.Add(path); return asked.Count > 1; };
+            Answer("locked", "two lines", "y", "free");
+            Assert.Equal(DialogResult.OK, dialog.ShowDialog());
+            Assert.Equal(new[] { Path.Combine(root, "locked.scn"), Path.Combine(root, "free.scn") }, asked);
+            Assert.Equal(Path.Combine(root, "free.scn"), dialog.FileName);
+            Assert.Equal("two lines", dialog.Comment);
+            Assert.True(dialog.SaveMenuChecked);
+            Answer("");
+            Assert.Equal(DialogResult.Cancel, dialog.ShowDialog());
+            Assert.False(dialog.SaveMenuChecked);
         }
     }
 }

@@ -157,6 +157,35 @@ namespace ControlsExample
             load.Location = new Point(420, 370);
             form.Controls.Add(load);
 
+            // The scenario dialogs ask in the terminal that started the example.
+            Button open = new Button();
+            open.Text = "ScenarioOpenDialog...";
+            open.AutoSize = true;
+            open.Click += (sender, e) =>
+            {
+                ScenarioOpenDialog dialog = new ScenarioOpenDialog(form.Handle);
+                dialog.Filter = "Scenario Files (*.scn)|*.scn";
+                dialog.InitialDirectory = Environment.CurrentDirectory;
+                Console.WriteLine(dialog.ShowDialog() + " FileName=" + dialog.FileName + " Comment=" + dialog.Comment);
+            };
+            open.Location = new Point(420, 420);
+            form.Controls.Add(open);
+
+            Button saveScenario = new Button();
+            saveScenario.Text = "ScenarioSaveDialog...";
+            saveScenario.AutoSize = true;
+            saveScenario.Click += (sender, e) =>
+            {
+                ScenarioSaveDialog dialog = new ScenarioSaveDialog(form.Handle);
+                dialog.Filter = "Scenario Files (*.scn)|*.scn";
+                dialog.InitialDirectory = Environment.CurrentDirectory;
+                dialog.DefaultExtension = "scn";
+                dialog.Comment = "new scenario";
+                Console.WriteLine(dialog.ShowDialog() + " FileName=" + dialog.FileName + " Comment=" + dialog.Comment + " SaveMenuChecked=" + dialog.SaveMenuChecked);
+            };
+            saveScenario.Location = new Point(420, 470);
+            form.Controls.Add(saveScenario);
+
             Application.Run(form);
         }
     }
