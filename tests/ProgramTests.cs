@@ -333,6 +333,18 @@ namespace VSControl.Tests
         }
 
         [Fact]
+        public void ConvertRefusesAZipWithoutAScenarioAndLeavesItAsItIs()
+        {
+            string path = Path.Combine(root, "CommentOnly.scn");
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(path)))
+                zip.PutNextEntry(new ZipEntry("Comment.txt"));
+            byte[] before = File.ReadAllBytes(path);
+            Assert.False(LSCLogic.Instance.isCorrectScenarioVersion(path));
+            Assert.False(LSCLogic.Instance.convertScenario(path));
+            Assert.Equal(before, File.ReadAllBytes(path));
+        }
+
+        [Fact]
         public void AddSendsNothingOnCancelOrWhenTheUnitHoldsTenScenarios()
         {
             string[] ten = Enumerable.Range(0, 10).SelectMany(i => new[] { "S" + i + ".scn", "x" }).ToArray();
