@@ -28,6 +28,16 @@ namespace ControlsExample
             form.Controls.Add(control);
         }
 
+        static void AddButton(Form form, string text, int x, int y, EventHandler click)
+        {
+            Button button = new Button();
+            button.Text = text;
+            button.AutoSize = true;
+            button.Click += click;
+            button.Location = new Point(x, y);
+            form.Controls.Add(button);
+        }
+
         [STAThread]
         static void Main()
         {
@@ -144,37 +154,19 @@ namespace ControlsExample
             };
             timer.Start();
 
-            Button save = new Button();
-            save.Text = "CustomSaveDialog...";
-            save.AutoSize = true;
-            save.Click += (sender, e) => new CustomSaveDialog().ShowDialog(form);
-            Add(form, "Dialogs", save, 420, 320);
-
-            Button load = new Button();
-            load.Text = "CustomLoadDialog";
-            load.AutoSize = true;
-            load.Click += (sender, e) => new CustomLoadDialog().show();
-            load.Location = new Point(420, 370);
-            form.Controls.Add(load);
+            Caption(form, "Dialogs", 420, 320);
+            AddButton(form, "CustomSaveDialog...", 420, 338, (sender, e) => new CustomSaveDialog().ShowDialog(form));
+            AddButton(form, "CustomLoadDialog", 420, 370, (sender, e) => new CustomLoadDialog().show());
 
             // The scenario dialogs ask in the terminal that started the example.
-            Button open = new Button();
-            open.Text = "ScenarioOpenDialog...";
-            open.AutoSize = true;
-            open.Click += (sender, e) =>
+            AddButton(form, "ScenarioOpenDialog...", 420, 420, (sender, e) =>
             {
                 ScenarioOpenDialog dialog = new ScenarioOpenDialog(form.Handle);
                 dialog.Filter = "Scenario Files (*.scn)|*.scn";
                 dialog.InitialDirectory = Environment.CurrentDirectory;
                 Console.WriteLine(dialog.ShowDialog() + " FileName=" + dialog.FileName + " Comment=" + dialog.Comment);
-            };
-            open.Location = new Point(420, 420);
-            form.Controls.Add(open);
-
-            Button saveScenario = new Button();
-            saveScenario.Text = "ScenarioSaveDialog...";
-            saveScenario.AutoSize = true;
-            saveScenario.Click += (sender, e) =>
+            });
+            AddButton(form, "ScenarioSaveDialog...", 420, 470, (sender, e) =>
             {
                 ScenarioSaveDialog dialog = new ScenarioSaveDialog(form.Handle);
                 dialog.Filter = "Scenario Files (*.scn)|*.scn";
@@ -182,9 +174,7 @@ namespace ControlsExample
                 dialog.DefaultExtension = "scn";
                 dialog.Comment = "new scenario";
                 Console.WriteLine(dialog.ShowDialog() + " FileName=" + dialog.FileName + " Comment=" + dialog.Comment + " SaveMenuChecked=" + dialog.SaveMenuChecked);
-            };
-            saveScenario.Location = new Point(420, 470);
-            form.Controls.Add(saveScenario);
+            });
 
             Application.Run(form);
         }
