@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
@@ -105,6 +107,52 @@ namespace VSControl.Tests
             Assert.Equal(12, selector.Max);
             Assert.Equal(4, selector.LowBound);
             Assert.Equal(6, selector.HighBound);
+        }
+
+        [Fact]
+        public void RangeSelectorPlacesBandsOnEmptyScalePicksExistingOnesAndStopsAtMaxBands()
+        {
+            RangeSelector selector = new RangeSelector();
+            MethodInfo down = typeof(RangeSelector).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo up = typeof(RangeSelector).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
+            Control value = selector.Controls.Find("valueLabel", false)[0];
+            Func<int, string> click = x =>
+            {
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, 60, 0);
+                down.Invoke(selector, new object[] { e });
+                up.Invoke(selector, new object[] { e });
+                return value.Text;
+            };
+            click(60);
+            Assert.Equal("4 ", click(120));
+            Assert.Equal("1 ", click(61));
+            click(200);
+            int[] placed = selector.Controls.OfType<LimitBand>().Select(b => b.X).OrderBy(x => x).ToArray();
+            Assert.Equal(new[] { 60, 120 }, placed);
+        }
+
+        [Fact]
+        public void MultiStateCheckBoxMovesToTheNextStateOnEachClickAndWraps()
+        {
+            MultiStateCheckBox box = new MultiStateCheckBox();
+            System.Drawing.Color[] colors = { System.Drawing.Color.Red, System.Drawing.Color.Lime, System.Drawing.Color.Blue };
+            for (int i = 0; i < colors.Length; i++)
+            {
+                System.Drawing.Bitmap image = new System.Drawing.Bitmap(16, 16);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
+                    g.Clear(colors[i]);
+                box.SelectFormImages.Images.Add(image);
+                box.SelectFormItems.Add(new SelectFormItem(i, "state " + i));
+            }
+            PictureBox picture = (PictureBox)box.Controls[0];
+            MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            ArrayList seen = new ArrayList();
+            for (int i = 0; i < 4; i++)
+            {
+                click.Invoke(picture, new object[] { EventArgs.Empty });
+                seen.Add(((System.Drawing.Bitmap)picture.Image).GetPixel(8, 8).ToArgb());
+            }
+            Assert.Equal(new object[] { colors[0].ToArgb(), colors[1].ToArgb(), colors[2].ToArgb(), colors[0].ToArgb() }, seen.ToArray());
         }
 
         [Fact]

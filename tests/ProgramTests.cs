@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -75,6 +76,86 @@ namespace VSControl.Tests
             MainForm form = new MainForm();
             form.Show();
             return form;
+        }
+
+        /// <summary>
+        /// Starts a timer that hands every open form other than the owner, such as a dialog that
+        /// the owner shows, to the answer given.
+        /// </summary>
+        static System.Windows.Forms.Timer AnswerOtherForms(Form owner, Action<Form> answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                    if (open != owner)
+                        answer(open);
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void HelpStartsTheViewerWithTheHelpFileOrTellsThatItIsMissing()
+        {
+            ResourceUtilities ru = ResourceUtilities.Instance;
+            string viewer = Path.Combine(ru.ProgramBase, ResourceUtilities.HELP_FILE_VIEWER);
+            string helpViewed = Path.Combine(root, "help.txt");
+            File.WriteAllText(viewer, "#!/bin/sh\nprintf '%s\\n' \"$@\" > " + helpViewed + "\n");
+            Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
+            MainForm form = OpenMainForm();
+            try
+            {
+                Find<Button>(form, "btnHelp").PerformClick();
+                WaitFor(() => File.Exists(helpViewed) && File.ReadAllText(helpViewed).EndsWith("\n"));
+                Assert.Equal(ru.HelpFile + "\nHelp\n", File.ReadAllText(helpViewed));
+                File.Delete(helpViewed);
+                File.Move(ru.HelpFile, ru.HelpFile + ".away");
+                string[] shown = null;
+                System.Windows.Forms.Timer closer = AnswerOtherForms(form, open =>
+                {
+                    shown = open.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(f => f.GetValue(open)).OfType<string>().ToArray();
+                    open.Close();
+                });
+                Find<Button>(form, "btnHelp").PerformClick();
+                closer.Stop();
+                Assert.Contains("The help file is missing.", shown);
+                Thread.Sleep(500);
+                Assert.False(File.Exists(helpViewed));
+            }
+            finally
+            {
+                if (File.Exists(ru.HelpFile + ".away"))
+                    File.Move(ru.HelpFile + ".away", ru.HelpFile);
+                File.Delete(viewer);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void OpenTransferredLogsHandsTheChosenRtfToTheViewerAndKeepsItsFolder()
+        {
+            string logs = Path.Combine(root, "logs");
+            Directory.CreateDirectory(logs);
+            File.WriteAllText(Path.Combine(logs, "Shift.rtf"), "{\\rtf1 }");
+            // The trailing separator tells the folder given apart from the one the dialog gives back.
+            ResourceUtilities.Instance.LogDirectory = logs + Path.DirectorySeparatorChar;
+            File.Delete(viewed);
+            MainForm form = OpenMainForm();
+            // The name alone finds the file only when the dialog opens in the log folder.
+            System.Windows.Forms.Timer chooser = AnswerOtherForms(form, open =>
+            {
+                ComboBox[] boxes = open.Controls.OfType<ComboBox>().ToArray();
+                boxes.First(b => b.Text == "").Text = "Shift.rtf";
+                open.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            Find<Button>(form, "btnLogOpenTransfered").PerformClick();
+            chooser.Stop();
+            WaitFor(() => File.Exists(viewed));
+            Assert.Equal(Path.Combine(logs, "Shift.rtf"), File.ReadAllText(viewed).Trim());
+            Assert.Equal(logs, ResourceUtilities.Instance.LogDirectory);
+            form.Close();
         }
 
         [Fact]
@@ -355,18 +436,11 @@ namespace VSControl.Tests
             WaitFor(() => Find<ListBox>(form, "lbScenarios").Items.Count == 10);
             AddScenario(form, "");
             string shown = null;
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
-            closer.Interval = 200;
-            closer.Tick += (sender, e) =>
+            System.Windows.Forms.Timer closer = AnswerOtherForms(form, open =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
-                    if (open != form)
-                    {
-                        shown = string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + open.Text;
-                        open.Close();
-                    }
-            };
-            closer.Start();
+                shown = string.Join(" ", open.Controls.Cast<Control>().Select(c => c.Text)) + open.Text;
+                open.Close();
+            });
             AddScenario(form, scenario);
             closer.Stop();
             Assert.NotNull(shown);
