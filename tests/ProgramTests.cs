@@ -31,11 +31,18 @@ namespace VSControl.Tests
             Directory.CreateDirectory(Path.Combine(root, "bin"));
             Environment.SetEnvironmentVariable("CU_DEVICE", unitFolder);
             Environment.SetEnvironmentVariable("HOME", root);
-            string viewer = Path.Combine(root, "bin", "wordpad.exe");
-            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" >> " + viewed + "\n");
-            Process.Start("chmod", "+x " + viewer).WaitForExit();
+            WriteScript(Path.Combine(root, "bin", "wordpad.exe"), "echo \"$1\" >> " + viewed);
             Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
             new CommandLineArgs(new string[0]);
+        }
+
+        /// <summary>
+        /// Writes an executable shell script that stands in for a program the code starts.
+        /// </summary>
+        static void WriteScript(string path, string command)
+        {
+            File.WriteAllText(path, "#!/bin/sh\n" + command + "\n");
+            Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
         }
 
         static void WaitFor(Func<bool> condition)
@@ -102,8 +109,7 @@ namespace VSControl.Tests
             ResourceUtilities ru = ResourceUtilities.Instance;
             string viewer = Path.Combine(ru.ProgramBase, ResourceUtilities.HELP_FILE_VIEWER);
             string helpViewed = Path.Combine(root, "help.txt");
-            File.WriteAllText(viewer, "#!/bin/sh\nprintf '%s\\n' \"$@\" > " + helpViewed + "\n");
-            Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
+            WriteScript(viewer, "printf '%s\\n' \"$@\" > " + helpViewed);
             MainForm form = OpenMainForm();
             try
             {
