@@ -269,7 +269,8 @@ namespace VSControl.Tests
             form.Close();
             Application.DoEvents();
             Assert.False(form.IsDisposed);
-            new FileStream(busy, FileMode.Open, FileAccess.Write).Close();
+            // Written from another process: Mono's file sharing check, kept per process, would race the read.
+            Process.Start("sh", "-c \": > " + busy + "\"").WaitForExit();
             WaitFor(() => quit.Enabled);
             quit.PerformClick();
             WaitFor(() => form.IsDisposed);
