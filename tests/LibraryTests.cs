@@ -83,6 +83,11 @@ namespace VSControl.Tests
             Assert.Equal("high", popup.getSelectedStateText);
             Assert.Same(image, popup.ToolTipControlReference.ButtonImage);
             Assert.Equal(MultiStateButton.states.CHECKED, popup.Buttons[2].CurrentState);
+            // A left click on the main button after the states were cut below the current one wraps to 0.
+            popup.NumStates = 2;
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(popup.ToolTipControlReference, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Assert.Equal(0, popup.State);
         }
 
         [Fact]
@@ -125,10 +130,17 @@ namespace VSControl.Tests
             };
             click(60);
             Assert.Equal("4 ", click(120));
-            Assert.Equal("1 ", click(61));
+            Assert.Equal("2 ", click(61));
             click(200);
             int[] placed = selector.Controls.OfType<LimitBand>().Select(b => b.X).OrderBy(x => x).ToArray();
             Assert.Equal(new[] { 60, 120 }, placed);
+            // The value starts at Min and maps the scale as the shaded ranges do (Left 28, Width 208).
+            selector = new RangeSelector();
+            selector.Max = 20;
+            selector.Min = 10;
+            value = selector.Controls.Find("valueLabel", false)[0];
+            Assert.Equal("15 ", click(132));
+            Assert.Equal("20 ", click(236));
         }
 
         [Fact]
@@ -146,6 +158,8 @@ namespace VSControl.Tests
             }
             PictureBox picture = (PictureBox)box.Controls[0];
             MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            // A box without items ignores clicks.
+            click.Invoke(new MultiStateCheckBox().Controls[0], new object[] { EventArgs.Empty });
             ArrayList seen = new ArrayList();
             for (int i = 0; i < 4; i++)
             {
@@ -153,6 +167,28 @@ namespace VSControl.Tests
                 seen.Add(((System.Drawing.Bitmap)picture.Image).GetPixel(8, 8).ToArgb());
             }
             Assert.Equal(new object[] { colors[0].ToArgb(), colors[1].ToArgb(), colors[2].ToArgb(), colors[0].ToArgb() }, seen.ToArray());
+        }
+
+        [Fact]
+        public void MultiStateCheckBoxShowsItsItemsBelowItselfWhileThePictureIsHovered()
+        {
+            Form form = new Form();
+            MultiStateCheckBox box = new MultiStateCheckBox();
+            box.SelectFormImages.Images.Add(new System.Drawing.Bitmap(16, 16));
+            box.SelectFormItems.Add(new SelectFormItem(0, "off"));
+            box.Location = new System.Drawing.Point(100, 40);
+            form.Controls.Add(box);
+            form.Show();
+            Form popup = (Form)typeof(MultiStateCheckBox).GetField("selectForm", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+            MethodInfo hover = typeof(Control).GetMethod("OnMouseHover", BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo leave = typeof(Control).GetMethod("OnMouseLeave", BindingFlags.NonPublic | BindingFlags.Instance);
+            hover.Invoke(box.Controls[0], new object[] { EventArgs.Empty });
+            Assert.True(popup.Visible);
+            Assert.Equal(form.PointToScreen(new System.Drawing.Point(100, 56)), popup.Location);
+            Assert.Equal(4, popup.Controls[0].Left);
+            leave.Invoke(box.Controls[0], new object[] { EventArgs.Empty });
+            Assert.False(popup.Visible);
+            form.Close();
         }
 
         [Fact]
@@ -221,6 +257,9 @@ namespace VSControl.Tests
             ListView files = (ListView)dialog.Controls.Find("filesListView", true)[0];
             Assert.Single(files.Items);
             Directory.Delete("c:\\gs\\fonts", true);
+            // Without its folder the dialog opens with an empty list.
+            files = (ListView)new CustomSaveDialog().Controls.Find("filesListView", true)[0];
+            Assert.Empty(files.Items);
         }
     }
 }

@@ -558,9 +558,8 @@ namespace OpenSaveLibrary
         private void toggleState()
         {
             int newstate = state + 1;
-            // With numStates 0 the wrap test never matches and newstate grows past the visible
-            // buttons.
-            if (newstate == numStates) newstate = 0;
+            // Also wraps when numStates is 0 or was lowered below the current state.
+            if (newstate >= numStates) newstate = 0;
             setState(newstate);
             this.Invalidate();
         }
@@ -739,6 +738,15 @@ namespace OpenSaveLibrary
             {
                 button.Size = newSize;
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                textFontBold.Dispose();
+            }
+            base.Dispose(disposing);
         }
         #endregion
     } // ButtonMultiStatePopup

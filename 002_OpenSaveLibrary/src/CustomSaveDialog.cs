@@ -238,8 +238,9 @@ namespace OpenSaveLibrary
 		
 		private void UpdateView(string _dir)
 		{
-			// Throws if the folder does not exist. Each filter entry must be a string, or this
-			// cast fails.
+			// A folder that does not exist lists nothing. Each filter entry must be a string, or
+			// this cast fails.
+			if (!Directory.Exists(_dir)) return;
 			string [] fileArray = Directory.GetFiles(_dir, (string)filters[selectedFilterIndex]);
 			foreach (string file in fileArray)
 			{

@@ -82,11 +82,14 @@ namespace OpenSaveLibrary
      thePicture.Visible = true;
      thePicture.Click += new EventHandler(OnClickPicture);
      thePicture.MouseHover += new EventHandler(OnMouseHoverPicture);
+     thePicture.MouseLeave += new EventHandler(OnMouseLeavePicture);
      this.Controls.Add(thePicture);
 
      selectForm = new Form();
      selectForm.Size = new Size(DEFAULT_SEL_FORM_WIDTH, DEFAULT_SEL_FORM_HEIGHT);
      selectForm.FormBorderStyle = FormBorderStyle.None;
+     // Manual, or the first Show ignores the Location given on hover.
+     selectForm.StartPosition = FormStartPosition.Manual;
      selectForm.Visible = false;
      selectForm.BackColor = Color.FromKnownColor(KnownColor.FloralWhite);
      calculateSelectForm();
@@ -102,13 +105,14 @@ namespace OpenSaveLibrary
      if (SelectFormItems.Count == 0)
        return;
 
+     for (int i = selectForm.Controls.Count - 1; i >= 0; i--)
+       selectForm.Controls[i].Dispose();
      selectForm.Controls.Clear();
 
      selectForm.Height = 2*SelectFormBorder + ICON_SIZE;
      int labelWidth = selectForm.Width - ICON_SIZE*SelectFormItems.Count - (SelectFormItems.Count+1)*selectFormBorder;
      labelWidth /= SelectFormItems.Count;
-     // The start offset includes this control's Left position inside its parent.
-     int posx = Left + SelectFormBorder;
+     int posx = SelectFormBorder;
 
      foreach (SelectFormItem s in SelectFormItems)
        {
@@ -135,10 +139,12 @@ namespace OpenSaveLibrary
      
    /// <summary>
    /// Each click moves to the next state and wraps around. The image index equals the state number,
-   /// not the item's ImageIndex. With no items, the modulo divides by zero.
+   /// not the item's ImageIndex. With no items, a click does nothing.
    /// </summary>
    protected void OnClickPicture(Object sender, EventArgs e)
    {
+     if (SelectFormItems.Count == 0)
+       return;
      state = (state + 1)%SelectFormItems.Count;
      thePicture.Image = selectFormImages.Images[state];
      this.Invalidate(true);
@@ -146,13 +152,20 @@ namespace OpenSaveLibrary
 
    protected void OnMouseHoverPicture(Object sender, EventArgs e)
    {
-     // The popup is placed at the control's parent-relative location, which is used here as a
-     // screen position.
-     selectForm.Location = Location;
+     // The popup is placed on screen just below this control, so it leaves the picture uncovered
+     // and leaving the picture hides it.
+     selectForm.Location = PointToScreen(new Point(0, Height));
      calculateSelectForm();
      selectForm.Show();
 
      base.OnMouseHover (e);
+   }
+
+   protected void OnMouseLeavePicture(Object sender, EventArgs e)
+   {
+     selectForm.Hide();
+
+     base.OnMouseLeave (e);
    }
 
    #region overrides

@@ -55,12 +55,12 @@ namespace OpenSaveLibrary
 
         protected override void WndProc(ref Message m)
         {
-            // Only character messages for digits, backspace, enter and tab, plus codes 37 and 39,
-            // pass through; other typed characters are dropped before they reach the box.
+            // Only character messages for digits, backspace, enter and tab pass through; other
+            // typed characters are dropped before they reach the box.
             if (m.Msg == WM_CHAR)
             {
-                if (!((int)(IntPtr)m.WParam >= (int)(IntPtr)48 && (int)(IntPtr)m.WParam <= (int)(IntPtr)57 || (int)(IntPtr)m.WParam == 8 || (int)(IntPtr)m.WParam == 37 ||
-                      (int)(IntPtr)m.WParam == 39 || (int)(IntPtr)m.WParam == 13 || (int)(IntPtr)m.WParam == 9))
+                if (!((int)(IntPtr)m.WParam >= (int)(IntPtr)48 && (int)(IntPtr)m.WParam <= (int)(IntPtr)57 || (int)(IntPtr)m.WParam == 8 ||
+                      (int)(IntPtr)m.WParam == 13 || (int)(IntPtr)m.WParam == 9))
                     return;
             }
 

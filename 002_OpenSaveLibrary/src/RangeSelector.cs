@@ -293,6 +293,7 @@ namespace OpenSaveLibrary
 	  {
 	    components.Dispose();
 	  }
+	ValueDisplayFont.Dispose();
       }
       base.Dispose( disposing );
     }
@@ -457,6 +458,7 @@ namespace OpenSaveLibrary
 	  limits.Remove(lb);
 	  limits.Sort();
 	  this.Controls.Remove(lb);
+	  lb.Dispose();
 	  this.Invalidate(true);
 	  if (limits.Count != 0)
 	    {
@@ -479,14 +481,14 @@ namespace OpenSaveLibrary
     protected void OnBandLeft(Object sender, bool bigStep)
     {
       LimitBand lb = (LimitBand)sender;
-      UpdateRegionOnMove(lb, lastBandPos, lb.X-1);
+      UpdateRegionOnMove(lb, lb.X, lb.X-1);
       lastBandPos = lb.X;
     }
 
     protected void OnBandRight(Object sender, bool bigStep)
     {
       LimitBand lb = (LimitBand)sender;
-      UpdateRegionOnMove(lb, lastBandPos, lb.X+1);
+      UpdateRegionOnMove(lb, lb.X, lb.X+1);
       lastBandPos = lb.X;
     }
     #endregion
@@ -558,17 +560,17 @@ namespace OpenSaveLibrary
     }
 
     /// <summary>
-    /// Maps a pixel to a value scaled over the range, not offset by Min. For example Min 0, Max 10,
-    /// Left 28, Width 208, band at 132: relPos 0.5 gives (int)(0.5*11) = 5. Min equal to Max gives
-    /// 0.
+    /// Maps a pixel to the nearest value, the inverse of getPosFromValue. For example Min 10, Max
+    /// 20, Left 28, Width 208, band at 132: relPos 0.5 gives 10 + 0.5*10 = 15. Min equal to Max
+    /// gives Min.
     /// </summary>
     private int getValueFromCurrentPos(LimitBand lb)
     {
       if (maxValue == minValue)
-	return 0;
+	return minValue;
 
       float relPos = (float)(lb.X - rangeRect.Left) / (float)(rangeRect.Right - rangeRect.Left);
-      int result = (int) (relPos * (maxValue - minValue + 1));
+      int result = minValue + (int) Math.Round(relPos * (maxValue - minValue));
       return result;
     }
 

@@ -408,6 +408,8 @@ namespace OpenSaveLibrary
 
             decimal firstInvalidStart = ((DecimalPair)disallowedRanges[0]).first;
             decimal lastInvalidEnd = ((DecimalPair)disallowedRanges[numRanges - 1]).second;
+            foreach(DecimalPair pair in disallowedRanges)
+                lastInvalidEnd = Math.Max(lastInvalidEnd, pair.second);
 
             if(firstInvalidStart < Min)
                 this.Min = firstInvalidStart;
@@ -426,10 +428,11 @@ namespace OpenSaveLibrary
                 return;
             }
 
-            // find the next gap
+            // find the next gap; the end reached so far also covers intervals that hold later ones
+            decimal current_end = Min;
             for(int i = 0; i < numRanges - 1; i++)
             {
-                decimal current_end = ((DecimalPair)disallowedRanges[i]).second;
+                current_end = Math.Max(current_end, ((DecimalPair)disallowedRanges[i]).second);
                 decimal next_start = ((DecimalPair)disallowedRanges[i+1]).first;
                 // Intervals that touch or overlap leave no gap between them and are skipped.
                 if(next_start > current_end)
@@ -487,14 +490,15 @@ namespace OpenSaveLibrary
             float size = 8.25f;
             Graphics g = CreateGraphics();
 
-            // Each step replaces BgTitleFont with a new Font, and the earlier one is not disposed
-            // here.
+            // Each step replaces BgTitleFont with a new Font and disposes the earlier one.
+            BgTitleFont.Dispose();
             BgTitleFont = new Font(this.Font.FontFamily.Name, size);
             SizeF strSize = g.MeasureString(Title, BgTitleFont);
 
             while(strSize.Height < rangeRect.Height && strSize.Width < rangeRect.Width)
             {
                 size += 1;
+                BgTitleFont.Dispose();
                 BgTitleFont = new Font(this.Font.FontFamily.Name, size);
                 strSize = g.MeasureString(Title, BgTitleFont);
                 
@@ -504,6 +508,7 @@ namespace OpenSaveLibrary
             }
 
             // backoff one step
+            BgTitleFont.Dispose();
             BgTitleFont = new Font(this.Font.FontFamily.Name, size - 1);
 
             g.Dispose();
@@ -752,6 +757,7 @@ namespace OpenSaveLibrary
                                   Brushes.LightGray,
                                   rangeRect,
                                   sf);
+            sf.Dispose();
 
             // make a rectangle for rband.Left - lband.Right to show that these
             // can overlap
