@@ -31,6 +31,53 @@ namespace VSControl.Tests
         }
 
         [Fact]
+        public void VolumeTrackBarStaysPutWhenItsHandleIsPressed()
+        {
+            Form form = new Form();
+            VolumeTrackBar bar = new VolumeTrackBar();
+            bar.MaxValue = 10;
+            form.Controls.Add(bar);
+            form.Show();
+            bar.CurrentValue = 5;
+            Control handle = bar.Controls.OfType<VolumeTrackBarHandle>().Single();
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(handle, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 2, handle.Height / 2, 0) });
+            Assert.Equal(5, bar.CurrentValue);
+            form.Close();
+        }
+
+        [Fact]
+        public void VolumeTrackBarGivesTicksTheirOwnWidthPlacesTheRangeBesideTheSliderAndBuffersItsGradient()
+        {
+            VolumeTrackBar bar = new VolumeTrackBar();
+            bar.Size = new System.Drawing.Size(30, 60);
+            bar.DisplayTicks = true;
+            Control handle = bar.Controls.OfType<VolumeTrackBarHandle>().Single();
+            // Ticks take 1 of 1 + 2 shares, the slider 2: 20 pixels less a margin of 2 each side.
+            Assert.Equal(16, handle.Width);
+            bar.Size = new System.Drawing.Size(40, 60);
+            bar.Align = TicksAlign.Right;
+            bar.DisplayTicks = false;
+            bar.DisplayRange = true;
+            FieldInfo rangeRect = typeof(VolumeTrackBar).GetField("ticksRangeRect", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Equal(handle.Right + 2, ((System.Drawing.Rectangle)rangeRect.GetValue(bar)).X);
+
+            bar.DisplayRange = false;
+            bar.GradientBackground = true;
+            bar.GradientTopColor = System.Drawing.Color.Red;
+            bar.GradientBottomColor = System.Drawing.Color.Red;
+            bar.CurrentVisualType = VisualType.None;
+            bar.DoubleBufferRenderingMode = true;
+            System.Drawing.Bitmap shown = new System.Drawing.Bitmap(40, 60);
+            // The second paint shows what the buffer holds once the first has cleared it.
+            for (int i = 0; i < 2; i++)
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shown))
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(bar, new object[] { new PaintEventArgs(g, new System.Drawing.Rectangle(0, 0, 40, 60)) });
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), shown.GetPixel(20, 30).ToArgb());
+        }
+
+        [Fact]
         public void NumericTextFieldRevertsTextWithOtherCharacters()
         {
             NumericTextField field = new NumericTextField();

@@ -302,7 +302,10 @@ namespace OpenSaveLibrary
 		{
 		  // The transparent copy treats the colour of pixel (1,1) as the key colour. Any failure,
 		  // such as a null or tiny image, is swallowed and leaves the previous copy in place.
+		  Bitmap previous = transparentbgImage;
 		  transparentbgImage = new Bitmap(backgroundImage);
+		  if ( previous != null )
+			previous.Dispose();
 		  transparentbgImage.MakeTransparent(transparentbgImage.GetPixel(1,1));
 		}
 		catch (Exception)
@@ -443,7 +446,9 @@ namespace OpenSaveLibrary
 	{
 	  if ( e.Button != MouseButtons.Left )
 		return;
-	  OnMouseDown(e);
+	  // Converted like the moves, so the press keeps the handle where it is.
+	  Point p = PointToClient(sliderHandleButton.PointToScreen(new Point(e.X, e.Y)));
+	  OnMouseDown(new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta));
 	}
 	protected void OnSliderHandleButtonMouseUp(object sender, MouseEventArgs e)
 	{
@@ -460,6 +465,14 @@ namespace OpenSaveLibrary
 	  if( disposing && components != null )
 	  {
 		components.Dispose();
+	  }
+	  if( disposing )
+	  {
+		doubleBufferedGrfx.Dispose();
+		doubleBufferedImage.Dispose();
+		SimpleLinePen.Dispose();
+		if ( transparentbgImage != null )
+		  transparentbgImage.Dispose();
 	  }
 	  base.Dispose( disposing );
 	}
@@ -490,7 +503,7 @@ namespace OpenSaveLibrary
 		  {
 			LinearGradientBrush bgImageBrush =
 			  new LinearGradientBrush(backgroundImageRect, gradientBottomColor, gradientTopColor, LinearGradientMode.Vertical);
-			e.Graphics.FillRectangle(bgImageBrush, backgroundImageRect);
+			grfx.FillRectangle(bgImageBrush, backgroundImageRect);
 			bgImageBrush.Dispose();
 		  }
 
@@ -697,9 +710,9 @@ namespace OpenSaveLibrary
 	  {
 		// Each displayed strip gets a share of the width weighted by its relative width over the
 		// total requested plus the slider's share. With ticks, range and value all shown the
-		// divisor is 1+2+2+2 = 7; at width 70 each strip is 2*70/7 = 20 pixels, leaving 70 - 60 =
-		// 10 for the slider area.
-		ticksRect.Width = (RANGE_REL_WIDTH*Bounds.Width)/(intWidthRequest+SLIDER_REL_WIDTH);
+		// divisor is 1+2+2+2 = 7; at width 70 the ticks take 1*70/7 = 10 pixels and the range and
+		// value strips 2*70/7 = 20 each, leaving 70 - 50 = 20 for the slider area.
+		ticksRect.Width = (TICKS_REL_WIDTH*Bounds.Width)/(intWidthRequest+SLIDER_REL_WIDTH);
 		ticksRect.Height = ClientRectangle.Height;
 
 		ticksRangeRect.Width = (RANGE_REL_WIDTH*Bounds.Width)/(intWidthRequest+SLIDER_REL_WIDTH);
@@ -767,7 +780,7 @@ namespace OpenSaveLibrary
 		}
 		if ( DisplayRange )
 		{
-		  ticksRangeRect.X = ticksRect.Right;
+		  ticksRangeRect.X = displayTicks ? ticksRect.Right : backgroundImageRect.Right;
 		  ticksRangeRect.Y = ClientRectangle.Y;
 		}
 
@@ -817,7 +830,8 @@ namespace OpenSaveLibrary
 	{
 	  // The width of the MaxValue text in the value font is what ForceFontToFit widens the value
 	  // strip to.
-	  minCurrentValueRectWidthToFitFont = (int)CreateGraphics().MeasureString(max.ToString(), currentValueFont).Width;
+	  using ( Graphics g = CreateGraphics() )
+		minCurrentValueRectWidthToFitFont = (int)g.MeasureString(max.ToString(), currentValueFont).Width;
 	  base.OnFontChanged(e);
 	}
 
@@ -897,10 +911,10 @@ namespace OpenSaveLibrary
 	/// <param name="e"></param>
 	protected override void OnPaint(PaintEventArgs e)
 	{
-	  ControlPaint.DrawButton(e.Graphics, Bounds, ButtonState.Flat);
+	  ControlPaint.DrawButton(e.Graphics, ClientRectangle, ButtonState.Flat);
 
 	  if ( Focused )
-		ControlPaint.DrawFocusRectangle(e.Graphics, Bounds);
+		ControlPaint.DrawFocusRectangle(e.Graphics, ClientRectangle);
 
 	  base.OnPaint (e);
 	}
@@ -956,7 +970,7 @@ namespace OpenSaveLibrary
 		case WM_MOUSEWHEEL:
 		  // The high word of wParam is the signed wheel delta; positive means the wheel turned
 		  // away from the user, which moves the value up by BigStep.
-		  if ( (int)m.WParam.ToInt32()>>16 > 0 )
+		  if ( (int)(long)m.WParam>>16 > 0 )
 		  {
 			if ( Up != null )
 			  Up(true);
