@@ -191,6 +191,31 @@ namespace VSControl.Tests
         }
 
         [Fact]
+        public void OpenTransferredLogsIsEnabledAgainWhenTheUnitDetachesDuringAnUpdate()
+        {
+            AttachUnit(0);
+            string busy = Path.Combine(unitFolder, "Held.VSL");
+            Process.Start("mkfifo", busy).WaitForExit();
+            MainForm form = OpenMainForm();
+            Button open = Find<Button>(form, "btnLogOpenTransfered");
+            WaitFor(() => open.Enabled);
+            LSCLogic.FileTransfer ft;
+            ft.fromFileName = "Held.VSL";
+            ft.toFileName = Path.Combine(root, "held.VSL");
+            ft.mode = FileTransferMode.TRANSFER;
+            LSCLogic.Instance.requestFile(ft);
+            WaitFor(() => !open.Enabled);
+            // The held log leaves the unit's folder, the unit detaches, then the log is released.
+            string held = Path.Combine(root, "held.fifo");
+            File.Move(busy, held);
+            Directory.Delete(unitFolder, true);
+            Process.Start("sh", "-c \": > " + held + "\"").WaitForExit();
+            WaitFor(() => !LSCLogic.Instance.UsbConnected && !LSCLogic.Instance.Updating);
+            WaitFor(() => open.Enabled);
+            form.Close();
+        }
+
+        [Fact]
         public void ViewLogWritesTheRtfAndHandsItToTheViewer()
         {
             AttachUnit(0, "Run1.VSL", "0,<START>\n4,CMP,1\n");
@@ -237,15 +262,21 @@ namespace VSControl.Tests
         [Fact]
         public void RemoveDeletesTheSelectedScenarioOnTheUnit()
         {
-            AttachUnit(0, "Alpha.scn", "a", "Beta.scn", "b");
+            // Eleven scenarios, of which the list shows ten.
+            string[] more = Enumerable.Range(0, 9).SelectMany(i => new[] { "S" + i + ".scn", "s" }).ToArray();
+            AttachUnit(0, new[] { "Alpha.scn", "a", "Beta.scn", "b" }.Concat(more).ToArray());
             MainForm form = OpenMainForm();
             ListBox scenarios = Find<ListBox>(form, "lbScenarios");
-            WaitFor(() => scenarios.Items.Count == 2 && Find<Button>(form, "btnDelScenario").Enabled);
+            WaitFor(() => scenarios.Items.Count == 10 && Find<Button>(form, "btnDelScenario").Enabled);
             Assert.Equal("1. Alpha", scenarios.Items[0]);
             scenarios.SetSelected(0, true);
+            // The selection outlasts the polls that follow.
+            Stopwatch polls = Stopwatch.StartNew();
+            WaitFor(() => polls.ElapsedMilliseconds > 1500);
+            Assert.Equal(new object[] { "1. Alpha" }, scenarios.SelectedItems.Cast<object>().ToArray());
             Find<Button>(form, "btnDelScenario").PerformClick();
-            WaitFor(() => scenarios.Items.Count == 1);
-            Assert.Equal("1. Beta", scenarios.Items[0]);
+            WaitFor(() => (string)scenarios.Items[0] == "1. Beta");
+            Assert.Equal("10. S8", scenarios.Items[9]);
             Assert.False(File.Exists(Path.Combine(unitFolder, "Alpha.scn")));
             form.Close();
         }

@@ -48,9 +48,10 @@ namespace VSControl.Gui
         {
             lbLoggFiles.Items.Clear();
             lblLogFreeSpace.Text = ru.getRecString("lblLogFreeUnk");
-            // Open Transferred Logs stays enabled while disconnected because it opens files from
-            // the local log folder. Only an update disables it.
+            // Open Transferred Logs is enabled while disconnected, even after an update disabled
+            // it, because it opens files from the local log folder.
             disableLogButtons(false);
+            btnLogOpenTransfered.Enabled = true;
         }
         private void connected()
         {
@@ -114,6 +115,7 @@ namespace VSControl.Gui
         {
             TransferWindow dlTransWindow = new TransferWindow();
             dlTransWindow.ShowDialog();
+            dlTransWindow.Dispose();
         }
         private void btnLogReview_Click(object sender, EventArgs e)
         {

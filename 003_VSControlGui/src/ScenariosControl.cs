@@ -19,6 +19,11 @@ namespace VSControl.Gui
         /// </summary>
         private int MAX_SCENARIOS = 10;
 
+        /// <summary>
+        /// The unit's scenario count when the list was last filled, or -1 after it was cleared.
+        /// </summary>
+        private int scenariosListed = -1;
+
         public ScenariosControl()
         {
             InitializeComponent();
@@ -47,6 +52,7 @@ namespace VSControl.Gui
         private void notConnected()
         {
             lbScenarios.Items.Clear();
+            scenariosListed = -1;
             disableScnButtons();
         }
         private void connected()
@@ -59,8 +65,11 @@ namespace VSControl.Gui
         }
         private void fillScnListBox()
         {
-            if (lsc.Scenarios.Count != lbScenarios.Items.Count)
+            // Compared with the unit's count last listed, not the capped list, so a unit holding
+            // more than MAX_SCENARIOS does not refill the list, and lose its selection, each tick.
+            if (lsc.Scenarios.Count != scenariosListed)
             {
+                scenariosListed = lsc.Scenarios.Count;
                 lbScenarios.Items.Clear();
                 for (int i = 0; i < lsc.Scenarios.Count; i++)
                 {
