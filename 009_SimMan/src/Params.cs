@@ -197,8 +197,8 @@ namespace SimMan
 			if (codeBase.StartsWith(@"file:\")) codeBase = codeBase.Substring(6);
 			else if (codeBase.StartsWith("file://")) codeBase = codeBase.Substring(7);
 
-			codeBase.Replace('\\', System.IO.Path.DirectorySeparatorChar);
-			codeBase.Replace('/', System.IO.Path.DirectorySeparatorChar);
+			codeBase = codeBase.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+			codeBase = codeBase.Replace('/', System.IO.Path.DirectorySeparatorChar);
 
 			codeBase += System.IO.Path.DirectorySeparatorChar;
 

@@ -120,6 +120,9 @@ namespace SimMan
 		// being changed
 		private void Checked_Changed(object sender, System.EventArgs e)
 		{
+			// The button that was unchecked raises this too; only the checked one reports.
+			if ( !((RadioButton)sender).Checked ) return;
+
 			// temp variable to hold the mode
 			RuntimeMode mode = default(RuntimeMode);
 

@@ -480,9 +480,9 @@ namespace SimMan
                     }
                 }
             }
-            // Reached when no entry lies above Rate or the id has no entries. The result is then
-            // 0, not the clamp.
-            return 0;
+            // Reached when no entry lies above Rate: the nearest lower listed rate is returned, or 0
+            // when the id has no entries.
+            return lowerbound;
         }
         #endregion
 

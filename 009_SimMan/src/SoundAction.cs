@@ -1234,14 +1234,16 @@ namespace SimMan
 	
 		protected override void Dispose(bool disposing)
 		{
-			// Only the designer container is released here. The torso images loaded in the
-			// constructor are not tracked by it.
+			// The designer container does not track the torso images loaded in the constructor,
+			// so they are released here too.
 			if (disposing)
 			{
 				if (components != null)
 				{
 					components.Dispose();
 				}
+				if (SimManImage != null) SimManImage.Dispose();
+				if (SimBabyImage != null) SimBabyImage.Dispose();
 			}
 			
 			base.Dispose(disposing);

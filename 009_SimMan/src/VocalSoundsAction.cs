@@ -299,6 +299,9 @@ namespace SimMan
             // mapped back to a choice index.
             soundId = Sounds.getVocalChoiceIdFromSoundId(soundId);
             soundSelect.SelectedIndex = soundId;
+
+            startSoundButton.Checked = true;
+            stopSoundButton.Checked = false;
           }
         }
 

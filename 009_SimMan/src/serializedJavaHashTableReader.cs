@@ -67,20 +67,26 @@ namespace SimMan
 			Hashtable ret = new Hashtable();
 
 
-			for (int i = 0; i < dataLength; i++)
+			// The file is closed also when a string or a duplicate key throws.
+			try
 			{
-				String key = readString(fs);
-				String val = readString(fs);
-				// Hashtable.Add throws on a duplicate key, so a file repeating a key fails to
-				// load.
-				ret.Add(key, val);
+				for (int i = 0; i < dataLength; i++)
+				{
+					String key = readString(fs);
+					String val = readString(fs);
+					// Hashtable.Add throws on a duplicate key, so a file repeating a key fails to
+					// load.
+					ret.Add(key, val);
 
-				Console.WriteLine(key + "=" + val);
+					Console.WriteLine(key + "=" + val);
+				}
+
+				//at this point we are done reading valid data, the next tag is not required
 			}
-
-			//at this point we are done reading valid data, the next tag is not required
-
-			fs.Close();
+			finally
+			{
+				fs.Close();
+			}
 			return ret;
 		}//read
 
@@ -151,7 +157,7 @@ namespace SimMan
 
 			a.AddRange(new byte[]{
 			                      0x00, 0x00, 0x00, 0x3C,//capacity
-			                      0x00, 0x00, 0x00, (byte)_htable.Count//number of key value pairs = size of htable
+			                      (byte)(_htable.Count >> 24), (byte)(_htable.Count >> 16), (byte)(_htable.Count >> 8), (byte)_htable.Count//number of key value pairs = size of htable
 			});
 
 			foreach (String key in _htable.Keys)
@@ -182,9 +188,8 @@ namespace SimMan
 
 			byte[] toAdd = (byte[])a.ToArray(typeof(System.Byte));
 
-			// OpenWrite does not truncate, so a shorter output leaves old trailing bytes in the
-			// file.
-			FileStream fs = File.OpenWrite(_path);
+			// Create truncates, so a shorter output leaves no old trailing bytes in the file.
+			FileStream fs = File.Create(_path);
 			fs.Write(toAdd, 0, toAdd.Length);
 			fs.Flush();
 			fs.Close();
