@@ -334,7 +334,8 @@ namespace VSControl.Tests
         {
             Assert.Equal("00:00:01\\tab\\tab Both lung sounds type 2\\par "
                 + "00:00:03\\tab\\tab Left lung sound type 1\\par "
-                + "00:00:04\\tab\\tab Right lung sound type 3\\par ",
+                + "00:00:04\\tab\\tab Right lung sound type 3\\par "
+                + "00:00:05\\tab\\tab Left lung sound type 2\\par ",
                 Convert("1,LLS,2", "2,RLS,2", "3,LLS,1", "4,RLS,3", "5,LLS,2"));
         }
 
@@ -355,6 +356,12 @@ namespace VSControl.Tests
             Assert.Equal("second", file.IniReadValue("two", "key", true));
             Assert.Null(file.IniReadValue("two", "missing", true));
             Assert.Null(file.IniReadValue("three", "key", true));
+        }
+
+        [Fact]
+        public void ResourceStringsFallBackToTheirNameWhenTheKeyIsMissing()
+        {
+            Assert.Equal("noSuchKey", ResourceUtilities.Instance.getRecString("noSuchKey"));
         }
 
         [Fact]

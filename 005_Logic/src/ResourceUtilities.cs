@@ -185,7 +185,8 @@ namespace Logic
 
         /// <summary>
         /// Walks the controls recursively through GroupBoxes. Each caption comes from a resource
-        /// keyed by the control's Name, falling back to the Name itself when the lookup throws.
+        /// keyed by the control's Name, falling back to the Name itself when the lookup throws or
+        /// finds no such key.
         /// </summary>
         public void addTextToControls(Control.ControlCollection controlList)
         {
@@ -195,7 +196,7 @@ namespace Logic
                 {
                     try
                     {
-                        i.Text = rm.GetString(i.Name);
+                        i.Text = rm.GetString(i.Name) ?? i.Name;
                     }
                     catch {
                         i.Text = i.Name;
@@ -206,7 +207,7 @@ namespace Logic
                 {
                     try
                     {
-                        i.Text = rm.GetString(i.Name);
+                        i.Text = rm.GetString(i.Name) ?? i.Name;
                     }
                     catch {
                         i.Text = i.Name; 
@@ -220,7 +221,9 @@ namespace Logic
             String tmp = String.Empty;
             try
             {
-                tmp = rm.GetString(name);
+                // A key that is not in the resources gives null, and the name stands in as when
+                // the lookup throws.
+                tmp = rm.GetString(name) ?? name;
             }
             catch {
                 tmp = name;

@@ -79,7 +79,8 @@ namespace Logic
                 //127 'DELETE' <-- maximum standard ascii character which is also used in Rtf
                 if (int.Parse(val) > 127)
                 {
-                    str += "\\u" + int.Parse(val) + '?';
+                    // RTF takes \u with a signed 16-bit number, so codes above 32767 go negative.
+                    str += "\\u" + (short)int.Parse(val) + '?';
                 }
                 else
                 {
@@ -238,9 +239,11 @@ namespace Logic
                     else if (key.Equals("LLS") || key.Equals("RLS"))
                     {
                         string[] currentLine = currLine;
-                        // This reads one line ahead. When the lung-sound line is last, the index
-                        // throws and the catch drops that line.
-                        string[] nextLine = vslFile[i+1].Split(',');
+                        // This reads one line ahead. When the lung-sound line is last, or the next
+                        // line has no argument, the line is compared with itself and stays apart.
+                        string[] nextLine = (i + 1 < vslFile.Count) ? vslFile[i+1].Split(',') : currentLine;
+                        if (nextLine.Length <= VSL_LINE_ARG_1)
+                            nextLine = currentLine;
 
                         value = getLungSound(currentLine, nextLine);
                         if (value.Contains(getValue("BLS")))
@@ -422,34 +425,37 @@ namespace Logic
         /// </summary>
         private void populateDictionary()
         {
-            XmlReader reader = XmlReader.Create(xmlFile);
             string sKey = String.Empty;
             string sValue = String.Empty;
-            // This skips the root start tag, so only child elements are scanned for entries.
-            reader.ReadStartElement();
-            while (reader.Read())
+            // The reader, and the file it holds open, is closed also when a duplicate key throws.
+            using (XmlReader reader = XmlReader.Create(xmlFile))
             {
-                if (reader.NodeType == XmlNodeType.Element && reader.HasAttributes)
+                // This skips the root start tag, so only child elements are scanned for entries.
+                reader.ReadStartElement();
+                while (reader.Read())
                 {
-                    // Only the first attribute is used as the key, whatever its name.
-                    reader.MoveToAttribute(0);
-                    sKey = reader.Value;
-                    if(sKey.Equals("START") || sKey.Equals("PAUSED") || sKey.Equals("RESUME") || sKey.Equals("FULL"))
+                    if (reader.NodeType == XmlNodeType.Element && reader.HasAttributes)
                     {
-                        // These four keys are wrapped as "<START>" and so on to match the key
-                        // field in the log.
-                        sKey = sKey.Insert(0, "<");
-                        sKey = sKey.Insert(sKey.Length, ">");
+                        // Only the first attribute is used as the key, whatever its name.
+                        reader.MoveToAttribute(0);
+                        sKey = reader.Value;
+                        if(sKey.Equals("START") || sKey.Equals("PAUSED") || sKey.Equals("RESUME") || sKey.Equals("FULL"))
+                        {
+                            // These four keys are wrapped as "<START>" and so on to match the key
+                            // field in the log.
+                            sKey = sKey.Insert(0, "<");
+                            sKey = sKey.Insert(sKey.Length, ">");
+                        }
+                        reader.MoveToElement();
+                        // The two reads step over the element's own node and the whitespace before it
+                        // to reach the inner content that ReadString collects. This depends on the XML
+                        // layout.
+                        reader.Read();
+                        reader.Read();
+                        sValue = reader.ReadString();
+                        // A duplicate key throws ArgumentException, which aborts construction.
+                        vslDictionary.Add(sKey, sValue);
                     }
-                    reader.MoveToElement();
-                    // The two reads step over the element's own node and the whitespace before it
-                    // to reach the inner content that ReadString collects. This depends on the XML
-                    // layout.
-                    reader.Read();
-                    reader.Read();
-                    sValue = reader.ReadString();
-                    // A duplicate key throws ArgumentException, which aborts construction.
-                    vslDictionary.Add(sKey, sValue);
                 }
             }
         }
