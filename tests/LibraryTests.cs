@@ -99,6 +99,23 @@ namespace VSControl.Tests
         }
 
         [Fact]
+        public void MaxMinControlRaisesItsResizeEventsAndLaysOutAgainForANewCheckBoxWidth()
+        {
+            MaxMinControl.MaxMinControl control = new MaxMinControl.MaxMinControl();
+            ArrayList seen = new ArrayList();
+            control.Resize += (sender, e) => seen.Add("Resize");
+            control.SizeChanged += (sender, e) => seen.Add("SizeChanged");
+            control.Size = new System.Drawing.Size(400, 24);
+            Assert.Equal(new object[] { "Resize", "SizeChanged" }, seen.ToArray());
+            Control first = control.Controls.Find("domainUpDown1", false)[0];
+            Control second = control.Controls.Find("domainUpDown2", false)[0];
+            Control check = control.Controls.Find("checkBox1", false)[0];
+            control.CheckBoxWidth = 150;
+            Assert.True(check.Right <= control.Width);
+            Assert.Equal(second.Right + second.Left - first.Right, check.Left);
+        }
+
+        [Fact]
         public void MySpinBoxControlShowsNoChangeTextUntilChecked()
         {
             MySpinBoxControl.MySpinBoxControl spin = new MySpinBoxControl.MySpinBoxControl();

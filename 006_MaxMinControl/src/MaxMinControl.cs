@@ -128,8 +128,8 @@ namespace MaxMinControl{
 		/// </summary>
 		protected override void ScaleCore(float dx, float dy){
 			base.ScaleCore (dx,dy);
-			// Re-runs the layout after scaling; e is unused, so null is passed.
-			this.OnSizeChanged(null);
+			// Re-runs the layout after scaling.
+			this.OnSizeChanged(EventArgs.Empty);
 		}
 		
 		/// <summary>
@@ -156,6 +156,7 @@ namespace MaxMinControl{
 			numericUpDown2.Location = domainUpDown2.Location;
 			
 			checkBox1.Location = new Point(domainUpDown2.Right+tempW,0);
+			base.OnSizeChanged(e);
 		}
 		
 		[System.ComponentModel.Description("The padding (in pixels) between the UpDown controls and the CheckBox.")]
@@ -187,15 +188,14 @@ namespace MaxMinControl{
 		}
 		
 		/// <summary>
-		/// Each assignment adds the handler to all three controls without removing any earlier one,
-		/// so setting it twice makes it run twice per event.
+		/// The spinners call the handler from OnMaxChanged and OnMinChanged; the checkbox raises it
+		/// directly. A new handler replaces the earlier one.
 		/// </summary>
 		[System.ComponentModel.Description("An eventhandler that is called whenever the control changes")]
 		public EventHandler OnChange{
 			set{
+				checkBox1.CheckedChanged -= onChange;
 				onChange = value;
-				numericUpDown1.ValueChanged += onChange;
-				numericUpDown2.ValueChanged += onChange;
 				checkBox1.CheckedChanged += onChange;
 			}
 		}
@@ -343,12 +343,13 @@ namespace MaxMinControl{
 				// The given width is scaled like Padding. It is capped so the checkbox plus
 				// padding on both sides fits in the control.
 				double scaleW = Form.GetAutoScaleSize(checkBox1.Font).Width / 5f;
-				if (value > this.Width - (int)(2*padding*scaleW)){
+				if (scaleW*value > this.Width - (int)(2*padding*scaleW)){
 					checkBox1.Width = this.Width - (int)(2*scaleW*padding);
 				}else{
 					checkBox1.Width = (int)(scaleW*value);
 				}
-				this.PerformLayout();
+				// The layout lives in OnSizeChanged, which PerformLayout does not run.
+				this.OnSizeChanged(EventArgs.Empty);
 			}
 			get{
 				return checkBox1.Width;
