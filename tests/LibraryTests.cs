@@ -252,6 +252,8 @@ namespace VSControl.Tests
             Assert.Equal(4, popup.Controls[0].Left);
             leave.Invoke(box.Controls[0], new object[] { EventArgs.Empty });
             Assert.False(popup.Visible);
+            // Hidden, the popup still counts among the open forms that later tests answer.
+            popup.Dispose();
             form.Close();
         }
 
