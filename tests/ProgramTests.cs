@@ -103,6 +103,22 @@ namespace VSControl.Tests
             return timer;
         }
 
+        /// <summary>
+        /// Queues the transfer of a unit log that is a named pipe, which holds the request until the
+        /// pipe is written to, and returns the pipe's path.
+        /// </summary>
+        static string HoldTransfer(string name)
+        {
+            string busy = Path.Combine(unitFolder, name);
+            Process.Start("mkfifo", busy).WaitForExit();
+            LSCLogic.FileTransfer ft;
+            ft.fromFileName = name;
+            ft.toFileName = Path.Combine(root, name.ToLower());
+            ft.mode = FileTransferMode.TRANSFER;
+            LSCLogic.Instance.requestFile(ft);
+            return busy;
+        }
+
         [Fact]
         public void HelpStartsTheViewerWithTheHelpFileOrTellsThatItIsMissing()
         {
@@ -194,16 +210,10 @@ namespace VSControl.Tests
         public void OpenTransferredLogsIsEnabledAgainWhenTheUnitDetachesDuringAnUpdate()
         {
             AttachUnit(0);
-            string busy = Path.Combine(unitFolder, "Held.VSL");
-            Process.Start("mkfifo", busy).WaitForExit();
             MainForm form = OpenMainForm();
             Button open = Find<Button>(form, "btnLogOpenTransfered");
             WaitFor(() => open.Enabled);
-            LSCLogic.FileTransfer ft;
-            ft.fromFileName = "Held.VSL";
-            ft.toFileName = Path.Combine(root, "held.VSL");
-            ft.mode = FileTransferMode.TRANSFER;
-            LSCLogic.Instance.requestFile(ft);
+            string busy = HoldTransfer("Held.VSL");
             WaitFor(() => !open.Enabled);
             // The held log leaves the unit's folder, the unit detaches, then the log is released.
             string held = Path.Combine(root, "held.fifo");
@@ -285,17 +295,10 @@ namespace VSControl.Tests
         public void QuitAndClosingAreRefusedWhileTheUnitIsUpdated()
         {
             AttachUnit(0);
-            // A log that is a named pipe holds the request until the test writes to it.
-            string busy = Path.Combine(unitFolder, "Busy.VSL");
-            Process.Start("mkfifo", busy).WaitForExit();
             MainForm form = OpenMainForm();
             Button quit = Find<Button>(form, "btnQuit");
             WaitFor(() => quit.Enabled);
-            LSCLogic.FileTransfer ft;
-            ft.fromFileName = "Busy.VSL";
-            ft.toFileName = Path.Combine(root, "busy.VSL");
-            ft.mode = FileTransferMode.TRANSFER;
-            LSCLogic.Instance.requestFile(ft);
+            string busy = HoldTransfer("Busy.VSL");
             WaitFor(() => !quit.Enabled);
             form.Close();
             Application.DoEvents();
