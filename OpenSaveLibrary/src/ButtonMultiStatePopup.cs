@@ -607,8 +607,7 @@ namespace OpenSaveLibrary
             // a full open and close.
             this.Width += numHorizontalExpandSteps;
             // not exact...
-            Point exploc = exrect.Location;
-            exrect.Location = new Point(exploc.X - 1, exrect.Location.Y - 1);
+            exrect.Location = new Point(exrect.X - 1, exrect.Y - 1);
             this.Bounds = exrect;
             this.Invalidate(true);
             expanded = true;
@@ -638,17 +637,15 @@ namespace OpenSaveLibrary
             Rectangle exrect;
 
             int i;
-            Point loc = this.Location;
 
             rightrect = new Rectangle(
-            loc.X + this.Width - expandStepHorizontal,
+            this.Location.X + this.Width - expandStepHorizontal,
             this.Location.Y,
             expandStepHorizontal,
             this.Height);
 
-            Point loc2 = this.Location;
             bottomrect = new Rectangle(
-            loc2.X,
+            this.Location.X,
             this.Location.Y + this.Height - expandStepVertical,
             this.Width,
             expandStepVertical);
@@ -678,8 +675,7 @@ namespace OpenSaveLibrary
             }
             this.Width -= numHorizontalExpandSteps;
             //normalize location
-            Point exrectloc = exrect.Location;
-            exrect.Location = new Point(exrectloc.X + 1, exrect.Location.Y + 1);
+            exrect.Location = new Point(exrect.X + 1, exrect.Y + 1);
             this.Bounds = exrect;
             this.Invalidate(true);
             expanded = false;

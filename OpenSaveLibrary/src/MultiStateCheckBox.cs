@@ -10,7 +10,7 @@ namespace OpenSaveLibrary
  /// </summary>
  public class MultiStateCheckBox : System.Windows.Forms.Panel
  {
-   private int ICON_SIZE = 16;
+   private int ICON_SIZE = SMALL_ICON_SIZE;
    private const int SMALL_ICON_SIZE = 16;
    private const int LARGE_ICON_SIZE = 32;
    private const int DEFAULT_SEL_FORM_WIDTH = 200;

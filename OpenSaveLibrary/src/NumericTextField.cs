@@ -59,8 +59,8 @@ namespace OpenSaveLibrary
             // typed characters are dropped before they reach the box.
             if (m.Msg == WM_CHAR)
             {
-                if (!((int)(IntPtr)m.WParam >= (int)(IntPtr)48 && (int)(IntPtr)m.WParam <= (int)(IntPtr)57 || (int)(IntPtr)m.WParam == 8 ||
-                      (int)(IntPtr)m.WParam == 13 || (int)(IntPtr)m.WParam == 9))
+                if (!((int)m.WParam >= 48 && (int)m.WParam <= 57 || (int)m.WParam == 8 ||
+                      (int)m.WParam == 13 || (int)m.WParam == 9))
                     return;
             }
 

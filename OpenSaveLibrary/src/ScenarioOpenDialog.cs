@@ -118,7 +118,7 @@ namespace OpenSaveLibrary
         public DialogResult ShowDialog()
         {
         	// Unlike the save dialog, FilterIndex is never passed to the native call.
-        	int result = WIN32.showOpenFileDialog((int)(System.IntPtr)hwndOwner,
+        	int result = WIN32.showOpenFileDialog((int)hwndOwner,
         		commentText,
         		InitialDirectory,
         		filter,

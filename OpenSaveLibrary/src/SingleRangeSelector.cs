@@ -299,8 +299,8 @@ namespace OpenSaveLibrary
             this.Controls.Add(right);
             limits.Add(left);
             limits.Add(right);
-            (left as Control).MouseDown += BandMouseDownHandler;
-            (right as Control).MouseDown += BandMouseDownHandler;
+            left.MouseDown += BandMouseDownHandler;
+            right.MouseDown += BandMouseDownHandler;
             left.MouseUp += BandMouseUpHandler;
             right.MouseUp += BandMouseUpHandler;
             left.MouseMove += BandMouseMoveHandler;
@@ -1036,7 +1036,7 @@ namespace OpenSaveLibrary
             // Width. With Min 0, Max 5, Left 28 and Width 392, the value 2.5 lands at 28 + 0.5 *
             // 392 = 224. When Min equals Max the divisor is zero.
             float ratio = (float)(_value - minValue) / (float)(maxValue - minValue);
-            return (int)(rangeRect.Left + ((float)ratio * (float)rangeRect.Width));
+            return (int)(rangeRect.Left + (ratio * rangeRect.Width));
         }
 
         private void expandRegion()
