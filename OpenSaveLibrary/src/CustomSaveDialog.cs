@@ -13,7 +13,7 @@ namespace OpenSaveLibrary
 		private System.Collections.ArrayList filters;
 		
 		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.TextBox saveInComboBox;
+		private System.Windows.Forms.TextBox saveInTextBox;
 		private System.Windows.Forms.Button upButton;
 		private System.Windows.Forms.Label saveAsTypeLabel;
 		private System.Windows.Forms.Label fileNameLabel;
@@ -67,7 +67,7 @@ namespace OpenSaveLibrary
 		
 		private void InitializeComponent() {
 			this.label1 = new System.Windows.Forms.Label();
-			this.saveInComboBox = new System.Windows.Forms.TextBox();
+			this.saveInTextBox = new System.Windows.Forms.TextBox();
 			this.upButton = new System.Windows.Forms.Button();
 			this.saveAsTypeLabel = new System.Windows.Forms.Label();
 			this.fileNameLabel = new System.Windows.Forms.Label();
@@ -92,13 +92,13 @@ namespace OpenSaveLibrary
 			this.label1.TabIndex = 0;
 			this.label1.Text = "save in:";
 			// 
-			// saveInComboBox
+			// saveInTextBox
 			// 
-			this.saveInComboBox.Location = new System.Drawing.Point(84, 4);
-			this.saveInComboBox.Name = "saveInComboBox";
-			this.saveInComboBox.Size = new System.Drawing.Size(196, 20);
-			this.saveInComboBox.TabIndex = 1;
-			this.saveInComboBox.Text = "";
+			this.saveInTextBox.Location = new System.Drawing.Point(84, 4);
+			this.saveInTextBox.Name = "saveInTextBox";
+			this.saveInTextBox.Size = new System.Drawing.Size(196, 20);
+			this.saveInTextBox.TabIndex = 1;
+			this.saveInTextBox.Text = "";
 			// 
 			// upButton
 			// 
@@ -204,7 +204,7 @@ namespace OpenSaveLibrary
 			// panel1
 			// 
 			this.panel1.Controls.Add(this.commentLabel);
-			this.panel1.Controls.Add(this.saveInComboBox);
+			this.panel1.Controls.Add(this.saveInTextBox);
 			this.panel1.Controls.Add(this.label1);
 			this.panel1.Controls.Add(this.upButton);
 			this.panel1.Location = new System.Drawing.Point(20, 12);

@@ -501,8 +501,8 @@ namespace OpenSaveLibrary
     private void UpdateRegionOnMove(LimitBand lb, int oldX, int newX)
     {
       //get band border
-      int leftboarder = rangeRect.Left;
-      int rightboarder = rangeRect.Right;
+      int leftBorder = rangeRect.Left;
+      int rightBorder = rangeRect.Right;
 
       //check for limits
       if (!OverLap)
@@ -511,21 +511,21 @@ namespace OpenSaveLibrary
 	  if (pos > 0)
 	    {
 	      Rectangle rect= ((LimitBand)limits[pos-1]).Bounds;
-	      leftboarder = rect.Right + tolerance;
+	      leftBorder = rect.Right + tolerance;
 	    }
 
 	  // The right border is reduced by the band width below, so the band's right edge never passes
 	  // it.
 	  if (pos < limits.Count-1)
-	    rightboarder = ((LimitBand )limits[pos+1]).Bounds.Left - tolerance;
+	    rightBorder = ((LimitBand )limits[pos+1]).Bounds.Left - tolerance;
 	}
 
       //check the borders
-      if (newX < leftboarder)
-	newX = leftboarder;
+      if (newX < leftBorder)
+	newX = leftBorder;
 
-      if (newX > (rightboarder - lb.Width))
-	newX = rightboarder - lb.Width;
+      if (newX > (rightBorder - lb.Width))
+	newX = rightBorder - lb.Width;
       
       lb.X = newX;
       

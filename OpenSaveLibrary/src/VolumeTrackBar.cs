@@ -26,7 +26,7 @@ namespace OpenSaveLibrary
   #endregion
 
   /// <summary>
-  /// Summary description for VisualVolumeButton.
+  /// Summary description for VolumeTrackBar.
   /// </summary>
   public class VolumeTrackBar : System.Windows.Forms.UserControl
   {

@@ -21,7 +21,7 @@ namespace OpenSaveLibrary
         /// </summary>
         [DllImport("ScenarioFileDialogs.dll")]
         public static extern int showSaveFileDialog(int handle_owner, [MarshalAs(UnmanagedType.LPWStr)] 
-		string commentToDisplay, [MarshalAs(UnmanagedType.LPWStr)] string readOnlyWarningText, [MarshalAs(UnmanagedType.LPWStr)] 
+		string readOnlyWarningText, [MarshalAs(UnmanagedType.LPWStr)] string commentToDisplay, [MarshalAs(UnmanagedType.LPWStr)] 
 		string commentheader, [MarshalAs(UnmanagedType.LPWStr)] string savecheckboxheader,[MarshalAs(UnmanagedType.LPWStr)] 
 		string editmenubuttonheader, [MarshalAs(UnmanagedType.LPWStr)] string initialdir, [MarshalAs(UnmanagedType.LPWStr)] string initialFile,
 		[MarshalAs(UnmanagedType.LPWStr)] string filter, [MarshalAs(UnmanagedType.LPWStr)] string defaultextension, OpenCallBack ocb, OpenResultCallBack commentcallback
