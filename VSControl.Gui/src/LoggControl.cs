@@ -65,7 +65,6 @@ namespace VSControl.Gui
 
         private void setLogSpace()
         {
-            float space = lsc.LogSpace;
             // LogSpace is divided by 1024 to show kB, e.g. 20480 shows 20.
             lblLogFreeSpace.Text = ru.getRecString("lblLogFree") + (lsc.LogSpace / 1024).ToString() + " kB";
         }

@@ -95,8 +95,7 @@ namespace VSControl.Gui
             }
             else
             {
-                String str = ru.getRecString("helpMissing");
-                MessageBox.Show(str);
+                MessageBox.Show(ru.getRecString("helpMissing"));
             }
         }
 

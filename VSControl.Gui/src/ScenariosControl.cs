@@ -114,7 +114,7 @@ namespace VSControl.Gui
                     // conversion fails. In SIMNEWB mode a wrong-version file is sent unconverted.
                     if (!lsc.isCorrectScenarioVersion(fileToSend)
                         && !ru.getProgramSettings("Mode").Equals("SIMNEWB")
-                        && !(lsc.convertScenario(fileToSend)))
+                        && !lsc.convertScenario(fileToSend))
                         return;
                     string fileName = Path.GetFileNameWithoutExtension(ofd.FileName);
 
@@ -127,7 +127,7 @@ namespace VSControl.Gui
                     }
                     // Names of 20 or more characters keep their first 20. The original extension
                     // is appended afterwards.
-                    if (20 <= (fileName).Length)
+                    if (20 <= fileName.Length)
                         fileName = fileName.Remove(20);
 
                     lsc.sendFile(fileToSend, fileName + Path.GetExtension(ofd.FileName));
@@ -136,8 +136,7 @@ namespace VSControl.Gui
                 }
                 else
                 {
-                    String str = ru.getRecString("maxScenarios");
-                    MessageBox.Show(str);
+                    MessageBox.Show(ru.getRecString("maxScenarios"));
                 }
             }
         }
@@ -146,7 +145,7 @@ namespace VSControl.Gui
 
             foreach (string scnKey in lbScenarios.SelectedItems)
             {
-                lsc.delFiles(scnKey.Substring(scnKey.IndexOf(" ") + 1) + ".scn");
+                lsc.delFiles(scnKey.Substring(scnKey.IndexOf(" ") + 1) + ResourceUtilities.SCENARIO_FILE_EXTENSION);
             }
         }
     }
