@@ -60,13 +60,12 @@ namespace Logic
         {
             get
             {
-                String tmp = Path.Combine(this.programBasePath, this.rm.GetString("helpPath"));
-                return Path.Combine(tmp, HELP_FILE_NAME);
+                return Path.Combine(this.programBasePath, this.rm.GetString("helpPath"), HELP_FILE_NAME);
             }
         }
         #endregion
 
-        #region LoadingTmpPathMemebers
+        #region LoadingTmpPathMembers
         
         [DllImport("shell32.dll", EntryPoint = "SHGetFolderPath")]
         private static extern int SHGetFolderPath(IntPtr hwndOwner, int nFolder, IntPtr hToken, uint dwFlags, [Out] System.Text.StringBuilder pszPath);
@@ -126,7 +125,7 @@ namespace Logic
             // 0x2e is the CSIDL for the shared Documents folder. The StringBuilder holds MAX_PATH
             // (260) characters and the return code is ignored, so if the call fails, common becomes
             // empty and the folders end up relative to the working directory.
-            SHGetFolderPath(IntPtr.Zero, CommonDocuments, IntPtr.Zero, (uint)0, pathString);
+            SHGetFolderPath(IntPtr.Zero, CommonDocuments, IntPtr.Zero, 0, pathString);
             String common = pathString.ToString();
 
             common = Path.Combine(common, programSettings["LogsScenariosPath"].ToString());

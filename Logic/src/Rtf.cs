@@ -68,23 +68,18 @@ namespace Logic
         private string convertSpecChars(string conv)
         {
             string str = string.Empty;
-            char chr;
-            string val;
             foreach (char c in conv)
             {
-                chr = c;
-                // Each character is formatted to its numeric code and parsed back, so 'é' (233)
-                // gives "233".
-                val = string.Format("{0}", (int)chr);
                 //127 'DELETE' <-- maximum standard ascii character which is also used in Rtf
-                if (int.Parse(val) > 127)
+                if (c > 127)
                 {
-                    // RTF takes \u with a signed 16-bit number, so codes above 32767 go negative.
-                    str += "\\u" + (short)int.Parse(val) + '?';
+                    // RTF takes \u with a signed 16-bit number, so codes above 32767 go negative;
+                    // 'é' (233) gives \u233?.
+                    str += "\\u" + (short)c + '?';
                 }
                 else
                 {
-                    str += chr;
+                    str += c;
                 }
             }
             // The string is built by repeated concatenation, so the time grows with the square of
@@ -238,14 +233,13 @@ namespace Logic
                     }
                     else if (key.Equals("LLS") || key.Equals("RLS"))
                     {
-                        string[] currentLine = currLine;
                         // This reads one line ahead. When the lung-sound line is last, or the next
                         // line has no argument, the line is compared with itself and stays apart.
-                        string[] nextLine = (i + 1 < vslFile.Count) ? vslFile[i+1].Split(',') : currentLine;
+                        string[] nextLine = (i + 1 < vslFile.Count) ? vslFile[i+1].Split(',') : currLine;
                         if (nextLine.Length <= VSL_LINE_ARG_1)
-                            nextLine = currentLine;
+                            nextLine = currLine;
 
-                        value = getLungSound(currentLine, nextLine);
+                        value = getLungSound(currLine, nextLine);
                         if (value.Contains(getValue("BLS")))
                         {
                             // The following line has already been merged into the both-lungs text,
@@ -393,7 +387,6 @@ namespace Logic
                             unicodeBytes[0] += Convert.ToByte(currLine[VSL_LINE_ARG_1]);
                             char[] unicodeEquivalent = new char[enc8.GetCharCount(unicodeBytes, 0, unicodeBytes.Length)];
                             enc8.GetChars(unicodeBytes, 0, unicodeBytes.Length, unicodeEquivalent, 0); // To Unicode
-                            string unicodeString = new string(unicodeEquivalent);
 
                             cplVal = cplVal + unicodeEquivalent[0];
                         }
