@@ -139,23 +139,23 @@ namespace MaxMinControl{
 		/// </summary>
 		protected override void OnSizeChanged(EventArgs e){
 			// Padding is in units of a fifth of the font's auto-scale width. If that width is 5,
-			// Width 344 and a checkbox of 82 give tempW 5 and masterDestW 252. Each box is then
-			// 126 wide, the second starts at 131 and the checkbox at 262.
-			float s = (System.Windows.Forms.Form.GetAutoScaleSize(this.Font).Width/5.0f);
+			// Width 344 and a checkbox of 82 give scaledPadding 5 and boxesWidth 252. Each box is
+			// then 126 wide, the second starts at 131 and the checkbox at 262.
+			float scale = System.Windows.Forms.Form.GetAutoScaleSize(this.Font).Width/5.0f;
 
-			int tempW = (int)(padding*s);
+			int scaledPadding = (int)(padding*scale);
 
-			int masterDestW = this.Width - checkBox1.Width - 2*tempW;
+			int boxesWidth = this.Width - checkBox1.Width - 2*scaledPadding;
 
-			domainUpDown1.Width = masterDestW/2;
+			domainUpDown1.Width = boxesWidth/2;
 			numericUpDown1.Width = domainUpDown1.Width;
 			domainUpDown2.Width = domainUpDown1.Width;
 			numericUpDown2.Width = domainUpDown1.Width;
 
-			domainUpDown2.Location = new Point(domainUpDown1.Right+tempW,0);
+			domainUpDown2.Location = new Point(domainUpDown1.Right+scaledPadding,0);
 			numericUpDown2.Location = domainUpDown2.Location;
 			
-			checkBox1.Location = new Point(domainUpDown2.Right+tempW,0);
+			checkBox1.Location = new Point(domainUpDown2.Right+scaledPadding,0);
 			base.OnSizeChanged(e);
 		}
 		
