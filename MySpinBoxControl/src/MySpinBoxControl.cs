@@ -107,7 +107,6 @@ namespace MySpinBoxControl {
 			change = false;
 			InitializeComponent();
 			domainUpDown1.Click += new System.EventHandler(this.domainClick);
-			change = false;
 			// Starts in "no change" mode, with the read-only box covering the number box at the
 			// same location.
 			domainUpDown1.BringToFront();
@@ -127,7 +126,7 @@ namespace MySpinBoxControl {
 			}
 		}
 		public decimal CurrentValue {
-			get{return (numericUpDown1.Value);}
+			get{return numericUpDown1.Value;}
 			set{
 				// Clamps to the inner box's own limits first because assigning a Value outside
 				// Minimum..Maximum throws; e.g. with 0..10, setting 15 gives 10.
@@ -167,7 +166,7 @@ namespace MySpinBoxControl {
 		/// Clicking the "no change" box ticks the check box, which swaps in the number box.
 		/// </summary>
 		protected void domainClick(object sender, System.EventArgs e) {
-			if (!(checkBox1.Checked))
+			if (!checkBox1.Checked)
 			    checkBox1.Checked = true;
 		}
 		protected void checkboxChecked(object sender, System.EventArgs e) {
