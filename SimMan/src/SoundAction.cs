@@ -1607,10 +1607,10 @@ namespace SimMan
 		
 		public override string getAssociatedCode()
 		{
-			// The name is misleading: the flag means "something has already been written", and it
-			// decides whether the next command needs a "+" separator. For example, left lung
+			// The flag tells that a command has already been written, and it decides whether the
+			// next command needs a "+" separator. For example, left lung
 			// choice 2 with no volume, plus heart volume 5, gives "BS,0,<id>+V,6,5".
-			bool lungOnly = false;
+			bool commandWritten = false;
 			string associatedCode = string.Empty;
 			
 			try
@@ -1627,7 +1627,7 @@ namespace SimMan
 					else
 						associatedCode = "BS,0," + selectedIndex;
 
-					lungOnly = true;
+					commandWritten = true;
 				}
 				else
 				{
@@ -1638,7 +1638,7 @@ namespace SimMan
 						// heart and 4 for bowel. The left and right lung sound commands use 0 and
 						// 1 instead, so do not unify them.
 						associatedCode = "V,2," + LLungTrackBar.CurrentValue;
-						lungOnly = true;
+						commandWritten = true;
 					}
 				}
 
@@ -1647,7 +1647,7 @@ namespace SimMan
 				{
 					// The separator is added before each later command, never after, so the result
 					// has no trailing "+". If nothing changes, the result is the empty string.
-					if (lungOnly) associatedCode += "+";
+					if (commandWritten) associatedCode += "+";
 					
 					// Renumber the dropdown for SimMonitor1M in this special case.
 					selectedIndex = Sounds.getLungSoundIdFromChoiceId(selectedIndex);
@@ -1657,23 +1657,23 @@ namespace SimMan
 					else
 						associatedCode += "BS,1," + selectedIndex;
 					
-					lungOnly = true;
+					commandWritten = true;
 				}
 				else
 				{
 					if (this.changeRLVol.Checked)
 					{
-						if (lungOnly) associatedCode += "+";
+						if (commandWritten) associatedCode += "+";
 
 						associatedCode += "V,0," + RLungTrackBar.CurrentValue;
-						lungOnly = true;
+						commandWritten = true;
 					}
 				}
 				
 				selectedIndex = this.Heart.SelectedIndex;
 				if (selectedIndex > 0)
 				{
-					if (lungOnly) associatedCode += "+";
+					if (commandWritten) associatedCode += "+";
 					
 					// Renumber the dropdown for SimMonitor1M in this special case.
 					selectedIndex = Sounds.getHeartSoundIdFromChoiceId(selectedIndex);
@@ -1683,16 +1683,16 @@ namespace SimMan
 					else
 						associatedCode += "HS," + selectedIndex;
 					
-					lungOnly = true;
+					commandWritten = true;
 				}
 				else
 				{
 					if (this.changeHVol.Checked)
 					{
-						if (lungOnly) associatedCode += "+";
+						if (commandWritten) associatedCode += "+";
 
 						associatedCode += "V,6," + HeartTrackBar.CurrentValue;
-						lungOnly = true;
+						commandWritten = true;
 					}
 				}
 				
@@ -1702,7 +1702,7 @@ namespace SimMan
 					selectedIndex = this.Bowel.SelectedIndex;
 					if (selectedIndex > 0)
 					{
-						if (lungOnly) associatedCode += "+";
+						if (commandWritten) associatedCode += "+";
 						
 						// Renumber the dropdown for SimMonitor1M in this special case.
 						selectedIndex = Sounds.getBowelSoundIdFromChoiceId(selectedIndex);
@@ -1716,7 +1716,7 @@ namespace SimMan
 					{
 						if (this.changeBVol.Checked)
 						{
-							if (lungOnly) associatedCode += "+";
+							if (commandWritten) associatedCode += "+";
 
 							associatedCode += "V,4," + BowelTrackBar.CurrentValue;
 						}

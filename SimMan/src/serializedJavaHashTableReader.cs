@@ -44,22 +44,22 @@ namespace SimMan
 			//shift next 4 bytes
 			//and line them up then OR them to get the length
 			fs.ReadByte();
-			int job = fs.ReadByte();
-			int worthless = fs.ReadByte();
-			int wow = fs.ReadByte();
-			int seriously = fs.ReadByte();
+			int byte1 = fs.ReadByte();
+			int byte2 = fs.ReadByte();
+			int byte3 = fs.ReadByte();
+			int byte4 = fs.ReadByte();
 
 			// Four bytes after the block size byte, matching the capacity field that write emits;
 			// the value is otherwise ignored.
-			int isThisNeeded = (job << 24) + (worthless << 16) + (wow << 8) + seriously;
+			int capacity = (byte1 << 24) + (byte2 << 16) + (byte3 << 8) + byte4;
 
-			job = fs.ReadByte();
-			worthless = fs.ReadByte();
-			wow = fs.ReadByte();
-			seriously = fs.ReadByte();
+			byte1 = fs.ReadByte();
+			byte2 = fs.ReadByte();
+			byte3 = fs.ReadByte();
+			byte4 = fs.ReadByte();
 			// Pair count taken from the second block-data int; each pair costs two readString
 			// calls.
-			int dataLength = (job << 24) + (worthless << 16) + (wow << 8) + seriously;
+			int dataLength = (byte1 << 24) + (byte2 << 16) + (byte3 << 8) + byte4;
 			//read key value pairs
 			// a pair consists of a type string, the key string, a
 			// type string, and the value string
