@@ -179,10 +179,11 @@ namespace SimMan
 			this.rateUpDown.Enabled = ((bool)(resources.GetObject("rateUpDown.Enabled")));
 			this.rateUpDown.Font = ((System.Drawing.Font)(resources.GetObject("rateUpDown.Font")));
 			this.rateUpDown.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("rateUpDown.ImeMode")));
-			System.Windows.Forms.NumericUpDown tempNumericUpDown1 = this.rateUpDown;
-			int[] arr2 = new int[4];
-			arr2[0] = 2;
-			tempNumericUpDown1.Increment = new System.Decimal(arr2);
+			this.rateUpDown.Increment = new System.Decimal(new int[] {
+																	 2,
+																	 0,
+																	 0,
+																	 0});
 			this.rateUpDown.Location = ((System.Drawing.Point)(resources.GetObject("rateUpDown.Location")));
 			this.rateUpDown.Maximum = new System.Decimal(new int[] {
 																	 80,

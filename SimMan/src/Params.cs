@@ -113,10 +113,9 @@ namespace SimMan
 		{
 			// "C:\a\b\f.txt" gives "C:\a\b", and "C:\a\b\" gives "C:\a". A path with no separator
 			// makes LastIndexOf return -1, and Substring then throws.
-			string childCopy = child;
 			string childpath;
 			int lastpos;
-			if(childCopy.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+			if(child.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
 			{
 				// this is a path to a dir, we don't want to cut off the 
 				// last element, we want to cut of "childpath"

@@ -408,12 +408,11 @@ namespace SimMan
         internal static string[] getRates(int BasicNameID)
         {
             StringCollection strList = new StringCollection();
-            // Not wrapped in try, so a null RhythmTable throws here. The literals 1 and 2 are the
-            // same as _basicNameIdOffset and _rateOffset.
+            // Not wrapped in try, so a null RhythmTable throws here.
             for (int i = 0; i < Rhythms.RhythmTable.Length; i += _nrOfRelatedMajorElements)
             {
-                if (Rhythms.RhythmTable[i + 1] == BasicNameID)
-                    strList.Add(Rhythms.RhythmTable[i + 2].ToString());
+                if (Rhythms.RhythmTable[i + _basicNameIdOffset] == BasicNameID)
+                    strList.Add(Rhythms.RhythmTable[i + _rateOffset].ToString());
             }
             string[] rates = new string[strList.Count];
             // An unknown id yields an empty array, not null. Rates appear in table order.
@@ -449,7 +448,7 @@ namespace SimMan
             int upperbound = 0;
             for (int i = 0; i < Rhythms.RhythmTable.Length; i += _nrOfRelatedMajorElements)
             {
-                if (Rhythms.RhythmTable[i + 1] == BasicNameID)
+                if (Rhythms.RhythmTable[i + _basicNameIdOffset] == BasicNameID)
                 {
                     // The last entry at or below Rate becomes lowerbound. The first entry above it
                     // ends the search.
